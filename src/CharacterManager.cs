@@ -127,7 +127,7 @@ public class CharacterManager : MonoBehaviour {
 		int defence_lv=  0;
 		float speed = 0;
 		int AImode=0;
-		if( StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.EASY){				// 簡単
+		if( StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.NORMAL){				// 簡単
 			AImode = 0;
 			life = 35;attack_lv = 10; defence_lv = 0;
 			speed=1.0f;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using animeBase;
+using static animeBase;
 
 /// <summary>
 /// Special-move cut-in run as a scene state machine; it ends by starting the player's special.

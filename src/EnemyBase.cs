@@ -142,9 +142,9 @@ public class EnemyBase : CharaBase {
 		// and timers are set in the switch below.
 		int[] intAry = new int[29];
 		
-		// Weights are relative, not percentages: watoAnime at TechnologyLv 0 sums to 50, so slot 0
+		// Weights are relative, not percentages: playerAnime at TechnologyLv 0 sums to 50, so slot 0
 		// has a 10 in 50 chance.
-		if(getCharaAnimeName() ==  animeBase.CharaAnimeName.watoAnime){
+		if(getCharaAnimeName() ==  animeBase.CharaAnimeName.playerAnime){
 			
 			switch(TechnologyLv){
 			case 0:		//技術0

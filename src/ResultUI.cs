@@ -114,9 +114,9 @@ public class ResultUI : UIBase {
 
 				//今の難易度計算
 				int nl = 0;
-				// Difficulty code saved with the clear: EASY 1, HARD 2, VERY_HARD 4, anything else
+				// Difficulty code saved with the clear: NORMAL 1, HARD 2, VERY_HARD 4, anything else
 				// 0.
-				if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.EASY) {
+				if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.NORMAL) {
 					nl = 1;
 				} else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.HARD) {
 					nl = 2;

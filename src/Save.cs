@@ -703,3 +703,17 @@ public static class SaveLoad
 		return false;
 	}
 }
+
+/// <summary>
+/// The battle in progress, saved under SaveSystemData.BATTLE_TAG beside the system data.
+/// </summary>
+[Serializable]
+public class BattleSaveData
+{
+	public StageManager.DIFFICULTY_TYPE nowDifficulty;
+	public int nowStage;
+	public int nowLife;
+	public int nowSpecial;
+	public int nowScore;
+	public bool nowSaveOk;
+}

@@ -55,7 +55,7 @@ public class SerifuUI : UIBase
 		//ゲームの難易度を数値化
 		int IntType = 0;
 		
-		if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.EASY)
+		if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.NORMAL)
 		{
 			IntType = 0;
 		}

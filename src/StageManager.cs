@@ -13,6 +13,7 @@ public class StageManager : MonoBehaviour
         HARD,
         VERY_HARD,
         ENDLES,
+        TUTORIAL,
     }
     /// <summary>
     /// A static value, so the selected difficulty carries over between scene loads.

@@ -56,7 +56,7 @@ public class UIManager : MonoBehaviour
 	/// Creates the screen on first use, keeps it in UIs, and then opens it either directly or
 	/// through a fade.
 	/// </summary>
-	public void UI_Open (UIEnum.UI_TYPE type,bool fead)
+	public void UI_Open (UIEnum.UI_TYPE type,bool fead = true)
 	{
 		bool yetCreate = false;
 		for (int i=0; i<UIs.Count; i++) {

@@ -1,0 +1,29 @@
+// Stand-in for the Unity engine's script attributes and small enums (not the real engine): they only mark code.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public class SerializeField : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public class HideInInspector : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu(string menuName) { }
+		public AddComponentMenu(string menuName, int order) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public class ExecuteInEditMode : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute
+	{
+		public RequireComponent(Type type) { }
+	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+}
