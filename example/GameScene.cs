@@ -427,6 +427,10 @@ public static class GameScene
 		ViewLabels share = SceneKit.View(go, "ShareWindow", objs: 2, sprites: 2);
 		ButtonOn(share.sprites[0], "ReviewButton");
 		ButtonOn(share.sprites[1], "ShareCloseButton");
+		// The popup's review button opens that window through NGUI's UIButtonActivate, as the scene wires it.
+		UISprite reviewOpen = SceneKit.Sprite(nextPopUp.gameObject, "ReviewOpenButton", "review");
+		reviewOpen.gameObject.AddComponent<BoxCollider>();
+		reviewOpen.gameObject.AddComponent<UIButtonActivate>().target = share.gameObject;
 
 		SceneKit.Set(ui,
 			"StageResultBase", result,
