@@ -316,6 +316,12 @@ public static class SceneKit
 		("SpecialFall",   0.5f, false, new (float, string)[] { (0.5f, "end") }),
 	};
 
+	/// <summary>Where the "Base" bone stands in the clips that lift the character (the special attack's leap).</summary>
+	public static readonly (string clip, Vector3 position)[] BasePoses = {
+		("SpecialJump",   new Vector3(0, 550, 0)),
+		("SpecialAttack", new Vector3(0, 550, 0)),
+	};
+
 	/// <summary>
 	/// Gives a character object its animeBase: a child "Anime" with the BoneAnimation and every clip,
 	/// and a child "shadow" tk2d sprite.
@@ -327,6 +333,10 @@ public static class SceneKit
 		foreach (var c in Clips)
 		{
 			bone.AddClip(c.name, c.length, c.loop, c.triggers);
+		}
+		foreach (var p in BasePoses)
+		{
+			bone.AddBonePose(p.clip, animeBase.BASE_NAME, p.position);
 		}
 		tk2dSprite shadow = Obj("shadow", chara).AddComponent<tk2dSprite>();
 		return Add<animeBase>(chara, "charaAnimation", bone, "shadow", shadow);
