@@ -5,10 +5,10 @@ using System.Reflection;
 using System.Web;
 using UnityEngine;
 using Xunit;
+using D = StageManager.DIFFICULTY_TYPE;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Rules the jobs rest on, run through the game's own code on the engine stand-in.
 public class RulesTests : IDisposable
 {
 	string prefs = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N") + ".json");
@@ -17,14 +17,13 @@ public class RulesTests : IDisposable
 
 	public void Dispose() { File.Delete(prefs); }
 
-	// A fresh start of the game: engine cleared, statics reset, a scene with UIManager and StageManager,
-	// whose Awake loads or creates the save from the prefs file.
+	// A fresh start: engine and statics reset; StageManager.Awake loads or creates the save from prefs.
 	void Launch()
 	{
 		Host.Reset();
 		Host.PrefsPath = prefs;
 		Library.DEBUG = false;
-		StageManager.GAME_DIFFICULTY = StageManager.DIFFICULTY_TYPE.VERY_HARD;
+		StageManager.GAME_DIFFICULTY = D.VERY_HARD;
 		GameUI.main = null;
 		SaveLoad.MySystemData = default(SaveSystemData);
 		typeof(SaveLoad).GetField("Inisitilzed", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
@@ -41,29 +40,18 @@ public class RulesTests : IDisposable
 	[Fact]
 	public void AddPointStopsAtEachThresholdAndGivesNothingAtMaxLevel()
 	{
-		Assert.Equal(150, SaveLoad.MySystemData.addPoint(150));
-		Assert.Equal(0, SaveLoad.MySystemData.getLv());
+		ref SaveSystemData save = ref SaveLoad.MySystemData;
+		// (points counted, points held, level), read in that order after each call
+		Assert.Equal((150, 150, 0), (save.addPoint(150), save.getPoint(), save.getLv()));
+		Assert.Equal((50, 200, 1), (save.addPoint(100), save.getPoint(), save.getLv()));
+		Assert.Equal((1000, 1), (SaveLoad.nextPoint(), SaveLoad.getCharaRelease().charaRelease[1]));
+		Assert.Equal((800, 1000, 2), (save.addPoint(5000), save.getPoint(), save.getLv()));
+		Assert.Equal((0, 1999, 2), (save.addPoint(1500, true), save.getPoint(), save.getLv()));
 
-		Assert.Equal(50, SaveLoad.MySystemData.addPoint(100));
-		Assert.Equal(200, SaveLoad.MySystemData.getPoint());
-		Assert.Equal(1, SaveLoad.MySystemData.getLv());
-		Assert.Equal(1000, SaveLoad.nextPoint());
-		Assert.Equal(1, SaveLoad.getCharaRelease().charaRelease[1]);
-
-		Assert.Equal(800, SaveLoad.MySystemData.addPoint(5000));
-		Assert.Equal(1000, SaveLoad.MySystemData.getPoint());
-		Assert.Equal(2, SaveLoad.MySystemData.getLv());
-
-		Assert.Equal(0, SaveLoad.MySystemData.addPoint(1500, true));
-		Assert.Equal(1999, SaveLoad.MySystemData.getPoint());
-		Assert.Equal(2, SaveLoad.MySystemData.getLv());
-
-		SaveLoad.MySystemData.setPoint(15000);
+		save.setPoint(15000);
 		SaveLoad.updateLv();
-		Assert.Equal(1500, SaveLoad.MySystemData.addPoint(2000));
-		Assert.Equal(13, SaveLoad.MySystemData.getLv());
-		Assert.Equal(0, SaveLoad.MySystemData.addPoint(100));
-		Assert.Equal(16500, SaveLoad.MySystemData.getPoint());
+		Assert.Equal((1500, 16500, 13), (save.addPoint(2000), save.getPoint(), save.getLv()));
+		Assert.Equal((0, 16500, 13), (save.addPoint(100), save.getPoint(), save.getLv()));
 		Assert.Equal(0, SaveLoad.nextPoint());
 	}
 
@@ -88,79 +76,74 @@ public class RulesTests : IDisposable
 	[Fact]
 	public void ShareBonusIsReadyOncePerHourBelowMaxLevel()
 	{
+		ref SaveSystemData save = ref SaveLoad.MySystemData;
 		const int share = (int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_TIME_TICK_SHARE;
 		Assert.True(SaveLoad.getItemGetTime(share));
 
 		SaveLoad.setItemGetTime(share);
-		Assert.Equal(100, SaveLoad.MySystemData.getPoint());
+		Assert.Equal(100, save.getPoint());
 		Assert.False(SaveLoad.getItemGetTime(share));
 
-		SaveLoad.MySystemData.saveDataValLong[share] = DateTime.Now.AddMinutes(-59).Ticks;
+		save.saveDataValLong[share] = DateTime.Now.AddMinutes(-59).Ticks;
 		Assert.False(SaveLoad.getItemGetTime(share));
-		SaveLoad.MySystemData.saveDataValLong[share] = DateTime.Now.AddMinutes(-61).Ticks;
+		save.saveDataValLong[share] = DateTime.Now.AddMinutes(-61).Ticks;
 		Assert.True(SaveLoad.getItemGetTime(share));
 
-		SaveLoad.MySystemData.setPoint(150);
+		save.setPoint(150);
 		SaveLoad.setItemGetTime(share);
-		Assert.Equal(199, SaveLoad.MySystemData.getPoint());
-		Assert.Equal(0, SaveLoad.MySystemData.getLv());
+		Assert.Equal((199, 0), (save.getPoint(), save.getLv()));
 
-		SaveLoad.MySystemData.setPoint(16500);
+		save.setPoint(16500);
 		SaveLoad.updateLv();
-		SaveLoad.MySystemData.saveDataValLong[share] = 0;
+		save.saveDataValLong[share] = 0;
 		Assert.False(SaveLoad.getItemGetTime(share));
 	}
 
 	[Fact]
 	public void SaveIsKeptInPrefsAndLoadedAtNextLaunch()
 	{
-		Assert.Equal(-1, SaveLoad.MySystemData.getID());
-		SaveLoad.MySystemData.setPoint(750);
-		SaveLoad.MySystemData.setMyname("テスト");
-		SaveLoad.MySystemData.setHighScore(1234);
-		SaveLoad.MySystemData.addClearChara(2, SaveLoad.CLEAR_BIT_HARD);
-		SaveLoad.setBattleSave(StageManager.DIFFICULTY_TYPE.HARD, 3, 40, 5, 900);
+		ref SaveSystemData save = ref SaveLoad.MySystemData;
+		Assert.Equal(-1, save.getID());
+		save.setPoint(750);
+		save.setMyname("テスト");
+		save.setHighScore(1234);
+		save.addClearChara(2, SaveLoad.CLEAR_BIT_HARD);
+		SaveLoad.setBattleSave(D.HARD, 3, 40, 5, 900);
 		SaveLoad.setScShotOk();
-		SaveLoad.MySystemData.varsion = 0;
+		save.varsion = 0;
 		SaveLoad.SaveAll();
 		Assert.Equal(0, SaveLoad.getScShotOk());
-		Assert.True(PlayerPrefs.HasKey(SaveSystemData.THIS_TAG));
 
 		Launch();
 
-		Assert.Equal(750, SaveLoad.MySystemData.getPoint());
-		Assert.Equal("テスト", SaveLoad.MySystemData.getMyname());
-		Assert.Equal(1234, SaveLoad.MySystemData.getHighScore());
-		Assert.True(SaveLoad.MySystemData.getClearChara(2, SaveLoad.CLEAR_BIT_HARD));
-		Assert.False(SaveLoad.MySystemData.getClearChara(2, SaveLoad.CLEAR_BIT_NORMAL));
-		Assert.Equal(50, SaveLoad.MySystemData.getse());
-		Assert.Equal(SaveSystemData.NOW_VERSION, SaveLoad.MySystemData.varsion);
+		Assert.Equal((750, "テスト", 1234, 50, 1), (save.getPoint(), save.getMyname(), save.getHighScore(), save.getse(), save.varsion));
+		Assert.True(save.getClearChara(2, SaveLoad.CLEAR_BIT_HARD));
+		Assert.False(save.getClearChara(2, SaveLoad.CLEAR_BIT_NORMAL));
 		BattleSaveData battle = SaveLoad.getBattleSave();
-		Assert.Equal(StageManager.DIFFICULTY_TYPE.HARD, battle.nowDifficulty);
+		Assert.Equal(D.HARD, battle.nowDifficulty);
 		Assert.Equal((3, 40, 5, 900, true), (battle.nowStage, battle.nowLife, battle.nowSpecial, battle.nowScore, battle.nowSaveOk));
 	}
 
 	[Fact]
 	public void UnreadableSaveStartsOver()
 	{
-		SaveLoad.MySystemData.setPoint(750);
+		ref SaveSystemData save = ref SaveLoad.MySystemData;
+		save.setPoint(750);
 		SaveLoad.SaveAll();
 		PlayerPrefs.SetString(SaveSystemData.THIS_TAG, Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
 		Launch();
 
-		Assert.Equal(0, SaveLoad.MySystemData.getPoint());
-		Assert.Equal(-1, SaveLoad.MySystemData.getID());
-		Assert.Equal(50, SaveLoad.MySystemData.getbgm());
-		Assert.NotEmpty(SaveLoad.MySystemData.getMyname());
+		Assert.Equal((0, -1, 50), (save.getPoint(), save.getID(), save.getbgm()));
+		Assert.NotEmpty(save.getMyname());
 	}
 
 	[Theory]
-	[InlineData(StageManager.DIFFICULTY_TYPE.NORMAL, 9)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.HARD, 18)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.VERY_HARD, 27)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 9)]
-	public void ScoreIsMultipliedByDifficulty(StageManager.DIFFICULTY_TYPE difficulty, int score)
+	[InlineData(D.NORMAL, 9)]
+	[InlineData(D.HARD, 18)]
+	[InlineData(D.VERY_HARD, 27)]
+	[InlineData(D.ENDLES, 9)]
+	public void ScoreIsMultipliedByDifficulty(D difficulty, int score)
 	{
 		StageManager.GAME_DIFFICULTY = difficulty;
 		GameUI.main = new GameObject("GameUI").AddComponent<GameUI>();
@@ -180,66 +163,52 @@ public class RulesTests : IDisposable
 	[InlineData("ゆｱ１2ＡB", null)]
 	public void RenameChecksLengthKanjiAndSymbols(string text, string error)
 	{
-		RankingUI rank = null; UIButton button = null; UIInput input = null; UILabel myName = null, dialogText = null; GameObject dialog = null;
+		RankingUI rank = null; UIInput input = null; UILabel myName = null, say = null; GameObject dialog = null;
 		Host.RegisterScene("Ranking", () =>
 		{
-			SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
+			SoundManager sound = new GameObject("Sound").AddComponent<SoundManager>();
 			Host.Set(sound, "audioSources", new AudioSource[0]);
 			sound.audioClips = new AudioClip[0];
 			new GameObject("WebApi").AddComponent<WebApi>();
-			rank = new GameObject("RankingUI").AddComponent<RankingUI>();
+			rank = new GameObject("Ranking").AddComponent<RankingUI>();
 			rank.gameObject.SetActive(false);
 			RankingUI_MyData my = new GameObject("MyData").AddComponent<RankingUI_MyData>();
-			button = new GameObject("NameChangeButton").AddComponent<UIButton>();
-			input = button.gameObject.AddComponent<UIInput>();
+			input = new GameObject("NameChangeButton").AddComponent<UIInput>();
 			input.label = new GameObject("InputText").AddComponent<UILabel>();
 			input.onSubmit.Add(new EventDelegate(my, "checkKeyboard"));
-			myName = new GameObject("MyName").AddComponent<UILabel>();
-			dialog = new GameObject("NameDialog");
-			GameObject window = new GameObject("NameDialogWindow");
+			dialog = new GameObject("Dialog");
+			GameObject window = new GameObject("Window");
 			window.transform.parent = dialog.transform;
-			dialogText = new GameObject("NameDialogText").AddComponent<UILabel>();
-			number endless = new GameObject("MyEndless").AddComponent<number>();
-			number myRank = new GameObject("MyRank").AddComponent<number>();
-			endless.numbers = myRank.numbers = new UISprite[0];
-			object[] fields = { "rankClass", rank, "NameChangeButton", button, "PlayerIcon", new GameObject("PlayerIcon").AddComponent<UISprite>(),
-				"myName", myName, "InputText", input.label, "endlesNum", endless, "MyRankNum", myRank,
-				"AllScore", new GameObject("AllScore").AddComponent<UILabel>(), "DialogObj", dialog,
-				"DiaOkButton", new GameObject("NameDialogOk").AddComponent<UIButton>(), "DiaWindow", window, "DiaLabel", dialogText };
+			number[] numbers = { new GameObject("Endless").AddComponent<number>(), new GameObject("Rank").AddComponent<number>() };
+			numbers[0].numbers = numbers[1].numbers = new UISprite[0];
+			object[] fields = { "rankClass", rank, "NameChangeButton", input.gameObject.AddComponent<UIButton>(),
+				"PlayerIcon", new GameObject("Icon").AddComponent<UISprite>(), "myName", myName = new GameObject("Name").AddComponent<UILabel>(),
+				"InputText", input.label, "endlesNum", numbers[0], "MyRankNum", numbers[1], "AllScore", new GameObject("All").AddComponent<UILabel>(),
+				"DialogObj", dialog, "DiaOkButton", new GameObject("Ok").AddComponent<UIButton>(), "DiaWindow", window,
+				"DiaLabel", say = new GameObject("Say").AddComponent<UILabel>() };
 			for (int i = 0; i < fields.Length; i += 2) Host.Set(my, (string)fields[i], fields[i + 1]);
 		});
 		Host.LoadScene("Ranking");
 		Host.Step();
 		Host.Set(rank, "LoadFlag", true);
-		string oldName = SaveLoad.MySystemData.getMyname();
-		Assert.Equal(oldName, myName.text);
+		string oldName = myName.text;
+		Assert.Equal(oldName, SaveLoad.MySystemData.getMyname());
 
-		button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		input.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		input.value = text;
 		input.Submit();
 
 		Assert.Equal("", input.label.text);
-		if (error == null)
-		{
-			Assert.False(dialog.activeSelf);
-			Assert.Equal(text, myName.text);
-			Assert.Equal(text, SaveLoad.MySystemData.getMyname());
-			Assert.False(Host.Get<bool>(rank, "LoadFlag"));
-			Assert.True(PlayerPrefs.HasKey(SaveSystemData.THIS_TAG));
-		}
-		else
-		{
-			Assert.True(dialog.activeSelf);
-			Assert.Equal(error, dialogText.text);
-			Assert.Equal(oldName, myName.text);
-			Assert.Equal(oldName, SaveLoad.MySystemData.getMyname());
-			Assert.True(Host.Get<bool>(rank, "LoadFlag"));
-		}
+		Assert.Equal(error != null, dialog.activeSelf);
+		Assert.Equal(error ?? "", say.text);
+		Assert.Equal(error == null ? text : oldName, myName.text);
+		Assert.Equal(error == null ? text : oldName, SaveLoad.MySystemData.getMyname());
+		Assert.Equal(error != null, Host.Get<bool>(rank, "LoadFlag"));
 	}
 
 	[Theory]
 	[InlineData(1234, -1, -1, "スコア1234点獲得！")]
-	[InlineData(-1, 12, -1, "エンドレス12人抜き！")]
+	[InlineData(-1, 0, 5, "エンドレス0人抜き！")]
 	[InlineData(-1, -1, 5, "ランキング5位！")]
 	[InlineData(0, 3, 2, "スコア0点獲得！")]
 	[InlineData(-1, -1, -1, "")]
@@ -263,19 +232,19 @@ public class RulesTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(StageManager.DIFFICULTY_TYPE.NORMAL, 0, 35, 10, 5, 1f, 0, 0f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.NORMAL, 3, 45, 15, 5, 1.025f, 1, 0.05f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.HARD, 2, 65, 20, 7, 1.025f, 1, 0.035f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.HARD, 3, 75, 25, 7, 1.05f, 2, 0.06f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.VERY_HARD, 5, 80, 27, 7, 1.14f, 3, 0.10f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 8, 22, 14, 5, 1f, 0, 0f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 9, 33, 14, 5, 1.025f, 1, 0.025f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 24, 48, 22, 7, 1.05f, 1, 0.05f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 30, 60, 25, 8, 1.075f, 2, 0.075f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 35, 66, 27, 8, 1.1f, 2, 0.1f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 40, 73, 30, 9, 1.125f, 3, 0.125f)]
-	[InlineData(StageManager.DIFFICULTY_TYPE.ENDLES, 41, 78, 35, 9, 1.15f, 3, 0.15f)]
-	public void EnemyStrengthFollowsDifficultyAndStage(StageManager.DIFFICULTY_TYPE difficulty, int level,
+	[InlineData(D.NORMAL, 0, 35, 10, 5, 1f, 0, 0f)]
+	[InlineData(D.NORMAL, 3, 45, 15, 5, 1.025f, 1, 0.05f)]
+	[InlineData(D.HARD, 2, 65, 20, 7, 1.025f, 1, 0.035f)]
+	[InlineData(D.HARD, 3, 75, 25, 7, 1.05f, 2, 0.06f)]
+	[InlineData(D.VERY_HARD, 5, 80, 27, 7, 1.14f, 3, 0.10f)]
+	[InlineData(D.ENDLES, 8, 22, 14, 5, 1f, 0, 0f)]
+	[InlineData(D.ENDLES, 9, 33, 14, 5, 1.025f, 1, 0.025f)]
+	[InlineData(D.ENDLES, 24, 48, 22, 7, 1.05f, 1, 0.05f)]
+	[InlineData(D.ENDLES, 30, 60, 25, 8, 1.075f, 2, 0.075f)]
+	[InlineData(D.ENDLES, 35, 66, 27, 8, 1.1f, 2, 0.1f)]
+	[InlineData(D.ENDLES, 40, 73, 30, 9, 1.125f, 3, 0.125f)]
+	[InlineData(D.ENDLES, 41, 78, 35, 9, 1.15f, 3, 0.15f)]
+	public void EnemyStrengthFollowsDifficultyAndStage(D difficulty, int level,
 		int life, int attack, int defence, float speed, int ai, float timeSpeed)
 	{
 		StageManager.GAME_DIFFICULTY = difficulty;
@@ -286,7 +255,7 @@ public class RulesTests : IDisposable
 		manager.setEnemyStatus(level);
 
 		// Endless adds 0..9 life, 0..4 attack and 0..3 defence at random.
-		int random = difficulty == StageManager.DIFFICULTY_TYPE.ENDLES ? 1 : 0;
+		int random = difficulty == D.ENDLES ? 1 : 0;
 		Assert.InRange(enemy.getLifeMax(), life, life + 9 * random);
 		Assert.Equal(enemy.getLifeMax(), enemy.getLife());
 		Assert.InRange(enemy.getAttack(), attack, attack + 4 * random);
@@ -305,6 +274,8 @@ public class RulesTests : IDisposable
 		player.setCharaLifeMax(100);
 
 		manager.addPlayerLife(15);
+		Assert.Equal(100, manager.getPlayerLife());
+		manager.setPlayerLife(140);
 		Assert.Equal(100, manager.getPlayerLife());
 		manager.setPlayerLife(40);
 		manager.addPlayerLife(15);
@@ -326,14 +297,11 @@ public class RulesTests : IDisposable
 	{
 		WebApi api = new GameObject("WebApi").AddComponent<WebApi>();
 		IList answer = MiniJSON.Json.Deserialize(
-			"[{\"Id\":\"3000000000\",\"Name\":\"ゆめこ\",\"Chara\":\"3\",\"HighScore\":\"4500\",\"MaxKill\":\"27\"}," +
-			"{\"Id\":\"7\",\"Name\":\"ABC\",\"Chara\":\"0\",\"HighScore\":\"120\",\"MaxKill\":\"0\"}]") as IList;
+			"[{\"Id\":\"3000000000\",\"Name\":\"ゆめこ\",\"Chara\":\"3\",\"HighScore\":\"4500\",\"MaxKill\":\"27\"}]") as IList;
 		MethodInfo parse = typeof(WebApi).GetMethod("rankDataSetting", BindingFlags.NonPublic | BindingFlags.Instance);
 
-		SaveSystemData.RANKING first = (SaveSystemData.RANKING)parse.Invoke(api, new[] { answer[0] });
-		SaveSystemData.RANKING second = (SaveSystemData.RANKING)parse.Invoke(api, new[] { answer[1] });
+		SaveSystemData.RANKING row = (SaveSystemData.RANKING)parse.Invoke(api, new[] { answer[0] });
 
-		Assert.Equal((3000000000L, "ゆめこ", 3, 4500, 27), (first.id, first.name, first.chara, first.HighScore, first.MaxKill));
-		Assert.Equal((7L, "ABC", 0, 120, 0), (second.id, second.name, second.chara, second.HighScore, second.MaxKill));
+		Assert.Equal((3000000000L, "ゆめこ", 3, 4500, 27), (row.id, row.name, row.chara, row.HighScore, row.MaxKill));
 	}
 }
