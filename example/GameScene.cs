@@ -49,6 +49,9 @@ public static class GameScene
 		SceneKit.Obj("EffectManager").AddComponent<EffectManager>();
 		ArrowObj(camera);
 		SceneKit.Obj("DebugPanel").AddComponent<DebugANime>();
+		// Ad glue the results screen asks (AdfurikunUtility comes from the title and stays).
+		SceneKit.Obj("GameFeatObserver").AddComponent<GameFeatObserver>();
+		SceneKit.Obj("appCPlayer").AddComponent<appCPlayer>();
 		Paths();
 	}
 
