@@ -53,8 +53,10 @@ namespace UnityEngine
 				object current = top.Current;
 				if (current == null || current is WaitForEndOfFrame) return;
 				if (current is IEnumerator nested) { stack.Push(nested); continue; }
+				// Whatever it waits for, it goes on at a later frame at the earliest, as in the engine.
 				wait = current;
-				if (current is WaitForSeconds w) { waitUntil = Time.timeD + w.seconds; return; }
+				if (current is WaitForSeconds w) waitUntil = Time.timeD + w.seconds;
+				return;
 			}
 		}
 
