@@ -6,7 +6,6 @@ public class AdfurikunBannerAd : MonoBehaviour
 {
 	public enum AndroidTransition
 	{
-		NOTHING,
 	}
 }
 

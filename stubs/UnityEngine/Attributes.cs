@@ -13,7 +13,6 @@ namespace UnityEngine
 	public class AddComponentMenu : Attribute
 	{
 		public AddComponentMenu(string menuName) { }
-		public AddComponentMenu(string menuName, int order) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -22,7 +21,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public RequireComponent(Type type) { }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

@@ -10,7 +10,6 @@ namespace UnityEngine
 		[SerializeField] float _length;
 		public AudioClip(string name, float length) { this.name = name; _length = length; }
 		public float length { get { return _length; } }
-		public static AudioClip Create(string name, float length) { return new AudioClip(name, length); }
 	}
 
 	public class AudioSource : Behaviour
@@ -41,7 +40,6 @@ namespace UnityEngine
 			if (!playing.Exists(x => ReferenceEquals(x, this))) playing.Add(this);
 		}
 		public void Stop() { _isPlaying = false; _time = 0; playing.RemoveAll(x => ReferenceEquals(x, this)); }
-		public void Pause() { _isPlaying = false; playing.RemoveAll(x => ReferenceEquals(x, this)); }
 
 		internal static void Tick(float dt)
 		{

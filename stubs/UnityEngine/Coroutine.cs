@@ -31,7 +31,6 @@ namespace UnityEngine
 			this.methodName = methodName;
 			stack.Push(routine);
 		}
-		internal bool Holds(IEnumerator routine) { return stack.Contains(routine); }
 
 		// Runs the routine until it waits for something that is not ready yet, or ends.
 		internal void Advance()
@@ -79,6 +78,5 @@ namespace UnityEngine
 		internal string sceneName;
 		public bool allowSceneActivation { get; set; } = true;
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0.9f; } }
 	}
 }

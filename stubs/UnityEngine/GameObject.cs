@@ -62,10 +62,8 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.hostDestroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.hostDestroyed); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.hostDestroyed).Cast<T>().ToArray(); }
 
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -91,16 +89,6 @@ namespace UnityEngine
 				if (!c.hostDestroyed && Host.CallMessage(c, methodName, value)) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in _transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, value, options);
-		}
-
-		public static GameObject Find(string name)
-		{
-			return Host.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 	}
 }

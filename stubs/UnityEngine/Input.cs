@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal static double timeD, realtimeD;
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get { return (float)timeD; } }
 		public static float realtimeSinceStartup { get { return (float)realtimeD; } }
@@ -41,7 +40,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static int touchCount { get { return held ? 1 : 0; } }
 
 		internal static void Feed(Vector2 position, bool isHeld)
 		{
@@ -67,9 +65,6 @@ namespace UnityEngine
 	{
 		public static int width { get { return 640; } }
 		public static int height { get { return 960; } }
-		public static float dpi { get { return 326f; } }
-		public static bool fullScreen { get; set; } = true;
-		public static int sleepTimeout { get; set; }
 	}
 
 	public static class Random
@@ -78,7 +73,6 @@ namespace UnityEngine
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		// float range includes max
 		public static float Range(float min, float max) { return min + Unit() * (max - min); }
-		public static float value { get { return Unit(); } }
 		static float Unit() { return rng.Next(0, (1 << 24) + 1) / (float)(1 << 24); }
 	}
 
@@ -87,17 +81,12 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
-
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application
 	{
 		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static string loadedLevelName { get { return Host.SceneName; } }
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoadAsync(name); }
@@ -106,7 +95,6 @@ namespace UnityEngine
 			Console.WriteLine("OpenURL: " + url);
 			Host.OpenedUrls.Add(url);
 		}
-		public static void Quit() { Host.Quit(); }
 	}
 
 	public static class PlayerPrefs
@@ -130,15 +118,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; Save(); }
-		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-		}
-		public static void SetFloat(string key, float value) { SetString(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			string dir = Path.GetDirectoryName(Path.GetFullPath(Host.PrefsPath));
@@ -152,14 +132,10 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return Host.LoadResource(path); }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 	}
 
 	public static class SystemInfo
 	{
 		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static string deviceModel { get { return "PC"; } }
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
 	}
 }

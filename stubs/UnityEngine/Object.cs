@@ -16,7 +16,6 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object o) { return o is Object other ? this == other : (o == null && !this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.hostDestroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -27,14 +26,10 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Host.DestroyLater(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Host.DestroyLater(obj, t); }
-		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { Host.KeepOnLoad(target); }
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }

@@ -62,7 +62,6 @@ namespace UnityEngine
 		public bool isKinematic { get { return _isKinematic; } set { _isKinematic = value; } }
 		public float mass { get { return _mass; } set { _mass = value; } }
 		public float gravityScale { get { return _gravityScale; } set { _gravityScale = value; } }
-		public Vector2 velocity { get { return _velocity; } set { _velocity = value; } }
 
 		public void AddForce(Vector2 f) { AddForce(f, ForceMode2D.Force); }
 		public void AddForce(Vector2 f, ForceMode2D mode)
@@ -86,9 +85,7 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		[SerializeField] Vector2 _offset;
-		[SerializeField] bool _isTrigger;
 		public Vector2 offset { get { return _offset; } set { _offset = value; } }
-		public bool isTrigger { get { return _isTrigger; } set { _isTrigger = value; } }
 		public Rigidbody2D attachedRigidbody
 		{
 			get { for (Transform t = transform; t != null; t = t.parent) { var r = t.GetComponent<Rigidbody2D>(); if (r != null) return r; } return null; }
@@ -130,7 +127,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; }
 		public Collider2D collider { get; }
 		public Rigidbody2D rigidbody { get; }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 }
 

@@ -4,15 +4,10 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		float? _aspect;
 
-		public static Camera main
-		{
-			get { foreach (GameObject g in Host.Objects) if (g.tag == "MainCamera" && g.activeInHierarchy) return g.GetComponent<Camera>(); return null; }
-		}
 		// width / height of the camera's part of the screen, unless set
 		public float aspect
 		{
@@ -27,8 +22,6 @@ namespace UnityEngine
 		[SerializeField] int _width, _height;
 		public Texture() { }
 		internal Texture(int width, int height) { _width = width; _height = height; }
-		public int width { get { return _width; } }
-		public int height { get { return _height; } }
 	}
 
 	public class Texture2D : Texture

@@ -21,10 +21,6 @@ namespace UnityEngine
 		{
 			get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)))); }
 		}
-		public Dictionary<string, string> headers
-		{
-			get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
-		}
 	}
 
 	public class WWW : IDisposable
@@ -34,9 +30,6 @@ namespace UnityEngine
 
 		public string url { get; }
 
-		public WWW(string url) : this(url, null, null) { }
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
@@ -72,8 +65,6 @@ namespace UnityEngine
 			catch (Exception e) { return (new byte[0], e.InnerException?.Message ?? e.Message); }
 		}
 
-		public bool isDone { get { return request.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public byte[] bytes { get { WaitDone(); return request.Result.body; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public string error { get { WaitDone(); return request.Result.error; } }
