@@ -25,6 +25,7 @@ public static class Program
 			Console.WriteLine(Commands.Run(line));
 			if (Commands.Quit) break;
 		}
+		Host.Quit();
 	}
 }
 
