@@ -41,7 +41,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
+		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 	}

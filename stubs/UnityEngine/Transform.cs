@@ -59,7 +59,7 @@ namespace UnityEngine
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
 				_localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
-			Host.ParentChanged(gameObject, was);
+			Host.ActiveChanged(gameObject, was);
 		}
 		internal void SetParentRaw(Transform p)
 		{
