@@ -364,12 +364,7 @@ public static class GameScene
 		WinUI ui = SceneKit.Screen<WinUI>("WinUI", UIEnum.UI_TYPE.VICTORY_UI);
 		GameObject go = ui.gameObject;
 		GameObject winBase = SceneKit.Obj("WinObjBase", go);
-		string[] letters = { "W", "I", "N" };
-		GameObject[] objs = new GameObject[letters.Length];
-		for (int i = 0; i < objs.Length; i++)
-		{
-			objs[i] = SceneKit.Sprite(winBase, "Win_" + letters[i], "win_" + letters[i], -100 + i * 100, -300).gameObject;
-		}
+		GameObject[] objs = Letters(winBase, "Win", -100, -300, "W", "I", "N");
 		SceneKit.Set(ui,
 			"WhiteObj", SceneKit.Sprite(go, "WinWhite", "white"),
 			"WinLine", SceneKit.Sprite(go, "WinLine", "win_line"),
@@ -377,17 +372,23 @@ public static class GameScene
 		return SceneKit.Prefab(ui);
 	}
 
+	// The big letters of the win and lose screens, 100 apart from x: sprites "win_W", "lose_L", ...
+	static GameObject[] Letters(GameObject parent, string word, float x, float y, params string[] letters)
+	{
+		GameObject[] objs = new GameObject[letters.Length];
+		for (int i = 0; i < objs.Length; i++)
+		{
+			objs[i] = SceneKit.Sprite(parent, word + "_" + letters[i], word.ToLowerInvariant() + "_" + letters[i], x + i * 100, y).gameObject;
+		}
+		return objs;
+	}
+
 	static LoseUI LoseUIPrefab()
 	{
 		LoseUI ui = SceneKit.Screen<LoseUI>("LoseUI", UIEnum.UI_TYPE.LOSE_UI);
 		GameObject go = ui.gameObject;
 		GameObject loseBase = SceneKit.Obj("LoseObjBase", go);
-		string[] letters = { "L", "O", "S", "E" };
-		GameObject[] objs = new GameObject[letters.Length];
-		for (int i = 0; i < objs.Length; i++)
-		{
-			objs[i] = SceneKit.Sprite(loseBase, "Lose_" + letters[i], "lose_" + letters[i], -150 + i * 100, 400).gameObject;
-		}
+		GameObject[] objs = Letters(loseBase, "Lose", -150, 400, "L", "O", "S", "E");
 		SceneKit.Set(ui,
 			"WhiteObj", SceneKit.Sprite(go, "LoseWhite", "white"),
 			"LoseLine", SceneKit.Sprite(go, "LoseLine", "lose_line"),
