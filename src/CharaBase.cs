@@ -106,8 +106,6 @@ public class CharaBase : MonoBehaviour {
 	//=================================================
 	public void setCharaGrahic(animeBase.CharaAnimeName animeName , int wear=-1){				// アニメーションを変更する（一旦全て一緒に変更します
 		getanimeBase().CharaGrahicChange( animeName,wear,false);								// キャラの切り替え
-		// The second change is applied every time, whichever character was chosen.
-		getanimeBase().CharaGrahicChange(animeBase.CharaAnimeName.koharuAnime,-1,false);		// 小春ちゃんの浮き輪の切り替え（イザナは浮き輪必須なので
 	}
 	public void setAnime(animeBase.AnimeType anime){											// ステータスの変更
 		// The three false flags keep the tag state from being reset when the animation changes.

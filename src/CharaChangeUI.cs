@@ -68,6 +68,7 @@ public class CharaChangeUI : UIBase {
 				}
 
 				SaveLoad.MySystemData.setNowWear(nowIndex,nowWear);
+				TitleManager.main.setUpdateChara();
 				
 				TitleManager.main.charaWearChange(nowIndex,nowWear);
 				

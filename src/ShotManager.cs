@@ -103,11 +103,11 @@ public class ShotManager : MonoBehaviour {
     public void createItem(int par)
     {
         itemCreatePoint += Library.getRandomInt(0, par);
-        if (CharacterManager.GetInstance().getPlayerLife() <= 0.5f)
+        if ((float)CharacterManager.GetInstance().getPlayerLife() / CharacterManager.GetInstance().getPlayer().getLifeMax() <= 0.5f)
         {
             itemCreatePoint += Library.getRandomInt(0, par);
         }
-        if (CharacterManager.GetInstance().getPlayerLife() <= 0.2f)
+        if ((float)CharacterManager.GetInstance().getPlayerLife() / CharacterManager.GetInstance().getPlayer().getLifeMax() <= 0.2f)
         {
             itemCreatePoint += Library.getRandomInt(0, par);
         }

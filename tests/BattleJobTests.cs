@@ -85,6 +85,8 @@ public class BattleJobTests : IDisposable
 	{
 		StartBattle();
 		Assert.False(Open(UIEnum.UI_TYPE.SERIHU_UI));
+		Assert.StartsWith((animeBase.CharaAnimeName)SaveLoad.MySystemData.getNowChara() + "/",
+			CharacterManager.GetInstance().getPlayer().getanimeBase().charaAnimation.boneTextures["Body"]);
 		EnemyBase first = Enemy;
 		int life = first.getLife();
 

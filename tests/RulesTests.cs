@@ -266,6 +266,30 @@ public class RulesTests : IDisposable
 	}
 
 	[Fact]
+	public void ItemCounterDrawsTwiceAtHalfLifeAndThreeTimesAtAFifth()
+	{
+		CharacterManager manager = new GameObject("CharacterManager").AddComponent<CharacterManager>();
+		PlayerBase player = new GameObject("Player").AddComponent<PlayerBase>();
+		Host.Set(manager, "playerObj", player);
+		typeof(CharacterManager).GetField("main", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, manager);
+		player.setCharaLifeMax(200);
+		ShotManager shots = new GameObject("ShotManager").AddComponent<ShotManager>();
+		// Draws of 0..16: one stays under 17, two under 33, three under 50 (no item spawns).
+		foreach ((int life, int least, int most) in new[] { (101, 0, 16), (100, 17, 32), (40, 33, 48) })
+		{
+			manager.setPlayerLife(life);
+			int max = 0;
+			for (int i = 0; i < 200; i++)
+			{
+				Host.Set(shots, "itemCreatePoint", 0);
+				shots.createItem(17);
+				max = Math.Max(max, Host.Get<int>(shots, "itemCreatePoint"));
+			}
+			Assert.InRange(max, least, most);
+		}
+	}
+
+	[Fact]
 	public void LifeStopsAtMaxAndSpecialGaugeStaysWithinZeroToOne()
 	{
 		CharacterManager manager = new GameObject("CharacterManager").AddComponent<CharacterManager>();

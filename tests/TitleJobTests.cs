@@ -251,9 +251,11 @@ public class TitleJobTests : IDisposable
 
 		SaveLoad.MySystemData.setPoint(9500);
 		SaveLoad.updateLv();
-		Run("tap CharaSelectButton", "wait 1", "tap CharaLeft", "tap WearSelectButton");
-		Assert.Equal(1, SaveLoad.MySystemData.getNowWear(0));
-		Run("tap WearSelectButton");
+		Run("tap CharaSelectButton", "wait 1", "tap CharaLeft", "tap CharaReturnButton", "wait 1");
+		Menu();
+		Run("tap CharaSelectButton", "wait 1", "tap WearSelectButton", "tap CharaReturnButton", "wait 1");
+		Assert.Equal(1, Stored().getNowWear(0));
+		Run("tap CharaSelectButton", "wait 1", "tap WearSelectButton");
 		Assert.Equal(0, SaveLoad.MySystemData.getNowWear(0));
 	}
 
