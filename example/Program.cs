@@ -68,7 +68,9 @@ public static class Commands
 					Library.DEBUG = rest != "off";
 					return "Library.DEBUG = " + Library.DEBUG;
 				case "load":
+					// Runs the scene's first frame (and that of a scene it goes on to at once).
 					Host.LoadScene(rest);
+					for (string was = null; was != Host.SceneName; ) { was = Host.SceneName; Host.Step(); }
 					return "loaded scene " + Host.SceneName;
 				case "show": return Show();
 				case "quit":
@@ -104,7 +106,14 @@ public static class Commands
 			}
 			if (ok) found.Add(go);
 		}
-		return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
+		return found.FirstOrDefault(OnScreen) ?? found.FirstOrDefault();
+	}
+
+	// As in the engine, an inactive object, or one under a zero scale, is not drawn and cannot be touched.
+	static bool OnScreen(GameObject go)
+	{
+		Vector3 scale = go.transform.lossyScale;
+		return go.activeInHierarchy && scale.x != 0f && scale.y != 0f;
 	}
 
 	// Copies made by Instantiate carry "(Clone)" after the prefab's name.
@@ -117,7 +126,7 @@ public static class Commands
 	{
 		GameObject go = FindObject(name);
 		if (go == null) return "no object named " + name;
-		if (!go.activeInHierarchy) return name + " is not on screen (inactive)";
+		if (!OnScreen(go)) return name + " is not on screen (" + (go.activeInHierarchy ? "zero scale)" : "inactive)");
 		UIButton b = go.GetComponent<UIButton>();
 		if (b != null && !b.enabled) return name + ": button is disabled";
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -164,10 +173,10 @@ public static class Commands
 	static string Gui(string caption)
 	{
 		// The caption may be given by its start (captions can hold changing numbers).
-		string full = Host.GuiTexts.FirstOrDefault(t => t == caption) ?? Host.GuiTexts.FirstOrDefault(t => t.StartsWith(caption)) ?? caption;
-		Host.PressGui(full);
+		if (!Host.GuiTexts.Any(t => t.StartsWith(caption))) return "no GUI button \"" + caption + "\" on screen";
+		Host.PressGui(caption);
 		Host.Step();
-		return "pressed GUI button \"" + full + "\"";
+		return Host.GuiPressed != null ? "pressed GUI button \"" + Host.GuiPressed + "\"" : "no GUI button \"" + caption + "\" took the press";
 	}
 
 	// ---------------------------------------------------------------- show
@@ -184,7 +193,7 @@ public static class Commands
 				sb.AppendLine("screens open: " + string.Join(", ", uis.Where(u => u != null && u.Active).Select(u => u.type.ToString())));
 			}
 		}
-		List<GameObject> live = Host.Objects.Where(g => g.activeInHierarchy).ToList();
+		List<GameObject> live = Host.Objects.Where(OnScreen).ToList();
 		StringBuilder labels = new StringBuilder();
 		foreach (GameObject go in live)
 		{

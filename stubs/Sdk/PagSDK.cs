@@ -1,5 +1,5 @@
 // Stand-in for the Pag point-ad SDK (not the real SDK): the start parameters pagStart fills in;
-// submitting only logs them, no ad view opens.
+// no ad view opens, so submitting goes straight back to the scene named in PlayerPrefs "fromPagView".
 using UnityEngine;
 
 namespace PagSDK
@@ -12,7 +12,8 @@ namespace PagSDK
 
 		public void SubmitNoIncentivePag()
 		{
-			Debug.Log("PagSDK: no ad view (" + DomainPag + ", " + MediaName + ")");
+			Debug.Log("PagSDK: no ad view (" + DomainPag + ", " + MediaName + "), back to " + PlayerPrefs.GetString("fromPagView"));
+			Application.LoadLevel(PlayerPrefs.GetString("fromPagView"));
 		}
 	}
 }

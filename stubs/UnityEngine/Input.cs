@@ -106,10 +106,10 @@ namespace UnityEngine
 			get
 			{
 				if (values != null) return values;
-				values = File.Exists(Host.PrefsPath)
-					? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Host.PrefsPath)) ?? new Dictionary<string, string>()
-					: new Dictionary<string, string>();
-				return values;
+				// As in the engine, storage that cannot be read (empty, cut short) starts an empty store.
+				try { values = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Host.PrefsPath)); }
+				catch (Exception e) when (e is IOException || e is JsonException) { }
+				return values ??= new Dictionary<string, string>();
 			}
 		}
 		internal static void Unload() { values = null; }
