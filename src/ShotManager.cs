@@ -103,11 +103,12 @@ public class ShotManager : MonoBehaviour {
     public void createItem(int par)
     {
         itemCreatePoint += Library.getRandomInt(0, par);
-        if ((float)CharacterManager.GetInstance().getPlayerLife() / CharacterManager.GetInstance().getPlayer().getLifeMax() <= 0.5f)
+        float life = (float)CharacterManager.GetInstance().getPlayerLife() / CharacterManager.GetInstance().getPlayer().getLifeMax();
+        if (life <= 0.5f)
         {
             itemCreatePoint += Library.getRandomInt(0, par);
         }
-        if ((float)CharacterManager.GetInstance().getPlayerLife() / CharacterManager.GetInstance().getPlayer().getLifeMax() <= 0.2f)
+        if (life <= 0.2f)
         {
             itemCreatePoint += Library.getRandomInt(0, par);
         }

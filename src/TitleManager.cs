@@ -69,12 +69,8 @@ public class TitleManager : MonoBehaviour {
 		// The characters wait off screen on the left, without moving, until the logo calls
 		// moveCharaAll.
 		for(int i = 0; i < (int)animeBase.CharaAnimeName.num; i++){
-			TitleCharaMove chara = Instantiate(originalChara) as TitleCharaMove;
-			chara.transform.parent = transform;
+			TitleCharaMove chara = createChara(i, transform);
 			chara.transform.localPosition = new Vector3(-1500, 0, 0);
-			chara.transform.localScale = new Vector3(1, 1, 1);
-			chara.GetComponent<animeBase>().CharaGrahicChange((animeBase.CharaAnimeName)i, SaveLoad.MySystemData.getNowWear(i));
-			chara.number = i;
 			chara.enabled = false;
 			charaList.Add(chara);
 		}
@@ -139,13 +135,18 @@ public class TitleManager : MonoBehaviour {
 		if(difficultyChara != null){
 			Destroy(difficultyChara.gameObject);
 		}
-		int nowChara = SaveLoad.MySystemData.getNowChara();
-		difficultyChara = Instantiate(originalChara) as TitleCharaMove;
-		difficultyChara.transform.parent = difficultyCharaBase;
-		difficultyChara.transform.localScale = new Vector3(1, 1, 1);
-		difficultyChara.GetComponent<animeBase>().CharaGrahicChange((animeBase.CharaAnimeName)nowChara, SaveLoad.MySystemData.getNowWear(nowChara));
-		difficultyChara.number = nowChara;
+		difficultyChara = createChara(SaveLoad.MySystemData.getNowChara(), difficultyCharaBase);
 		difficultyChara.setCharaSelectMove();
+	}
+
+	//	キャラを今の衣装で作る
+	private TitleCharaMove createChara(int index, Transform parent){
+		TitleCharaMove chara = Instantiate(originalChara) as TitleCharaMove;
+		chara.transform.parent = parent;
+		chara.transform.localScale = new Vector3(1, 1, 1);
+		chara.GetComponent<animeBase>().CharaGrahicChange((animeBase.CharaAnimeName)index, SaveLoad.MySystemData.getNowWear(index));
+		chara.number = index;
+		return chara;
 	}
 
 	public void difficultyCharaOnoff(bool on){

@@ -12,8 +12,9 @@ namespace PagSDK
 
 		public void SubmitNoIncentivePag()
 		{
-			Debug.Log("PagSDK: no ad view (" + DomainPag + ", " + MediaName + "), back to " + PlayerPrefs.GetString("fromPagView"));
-			Application.LoadLevel(PlayerPrefs.GetString("fromPagView"));
+			string back = PlayerPrefs.GetString("fromPagView");
+			Debug.Log("PagSDK: no ad view (" + DomainPag + ", " + MediaName + "), back to " + back);
+			Application.LoadLevel(back);
 		}
 	}
 }
