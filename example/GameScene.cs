@@ -415,7 +415,7 @@ public static class GameScene
 		// Level-up reward popup: sprites 0 icon, 1 close, 2 Facebook, 3 Twitter, 4 LINE; objs 0 before share, 1 shared.
 		ViewLabels itemGet = SceneKit.View(go, "ItemGetPopUp", objs: 2, labels: 1, sprites: 5);
 		GameObject itemWindow = SceneKit.Obj("ItemGetWindow", itemGet.gameObject);
-		itemGet.sprites[0].name = "ItemGetIcon";
+		ButtonOn(itemGet.sprites[0], "ItemGetIcon");
 		ButtonOn(itemGet.sprites[1], "ItemGetClose");
 		ButtonOn(itemGet.sprites[2], "ItemGetFacebook");
 		ButtonOn(itemGet.sprites[3], "ItemGetTwitter");

@@ -165,6 +165,7 @@ public class CharaChangeUI : UIBase {
 	}
 	private void adClose()
 	{
+		CancelInvoke("adCreate");
 		AdfurikunUtility.closeAdfuri=true;
 		Library.BeandCloseOnOff(false);
 	}

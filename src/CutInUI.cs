@@ -170,8 +170,9 @@ public class CutInUI : UIBase {
 		if(!starCreateFlag)
 		{
 			starCreateFlag = true;
-			// The bound is recomputed every pass, so the star count is not a fixed 15 to 29.
-			for(int i=0;i<15+Library.getRandomInt(0,15);i++)
+			// 15 to 29 stars, drawn once.
+			int starNum = 15+Library.getRandomInt(0,15);
+			for(int i=0;i<starNum;i++)
 			{
 				CutInStar s =  ((GameObject)Instantiate(OriginalStar.gameObject)).GetComponent<CutInStar>();
 				s.gameObject.SetActive(true);

@@ -204,8 +204,6 @@ public class DifficultyUI : UIBase
 					SoundManager.main.Play(SoundManager.SOUND_TYPE.decision);
 					Lib_MoveBase.buttonShake (OsusumeButton.gameObject);
 
-					Library.openWebSite(Library.WEB_URL);
-
 					if(wallRand == 0 ){
 						Library.GameFeatGo();
 					}else{

@@ -136,7 +136,7 @@ public class Lib_MoveBase : MonoBehaviour
 		if (YMove) {
 			angle2 = Mathf.Atan2 (target.x - my.x, target.y - my.y);
 
-			sin_y = Mathf.Sin (angle3 * Mathf.PI / 180) * timerMove (speed);
+			sin_y = Mathf.Cos (angle2) * timerMove (speed);
 			
 
 		}

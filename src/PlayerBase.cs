@@ -261,9 +261,9 @@ public class PlayerBase : CharaBase {
 			}
 			break;
 		case 2:
-			// When the second special throw has been made, there is a one-in-fifteen chance to
-			// call scShotWait, if getRandomInt excludes 15.
-			if(specialShotNum == 2)
+			// Once the second special throw has been made, the next "attack" tag gives one roll, a
+			// one-in-fifteen chance to call scShotWait (getRandomInt excludes 15).
+			if(specialShotNum == 2 && getanimeBase().getAnimeTag() == "attack")
 			{
 				if(Library.getRandomInt(0, 15) == 0)
 				{

@@ -306,11 +306,13 @@ public class RankingUI : UIBase {
 				}
 
 
-				// An empty name marks an unused slot; its row is hidden instead of filled.
-				if(RankingData[i].name == string.Empty)
+				// An empty name (null in a new save) marks an unused slot; its row is hidden
+				// instead of filled, and a filled row is shown again.
+				if(string.IsNullOrEmpty(RankingData[i].name))
 				{
 					objData[i].gameObject.SetActive(false);
 				}else{
+					objData[i].gameObject.SetActive(true);
 					// Ranks 1 to 3 use the medal sprites rk1 to rk3; other ranks are drawn as
 					// digits.
 					if(RankingData[i].rank <= 3)

@@ -552,7 +552,7 @@ public class ResultUI : UIBase {
 			animeBase.CharaAnimeName name = SaveLoad.getCharaRelease().charaReleaseName[oldLv];
 			popUpItemGet.sprites[0].spriteName = "icon_"+name.ToString();
 
-			UIButton iconButton = popUpItemGet.sprites [1].GetComponent<UIButton> ();
+			UIButton iconButton = popUpItemGet.sprites [0].GetComponent<UIButton> ();
 			iconButton.onClick.Clear ();
 			iconButton.enabled = true;
 			iconButton.onClick.Add(new EventDelegate(delegate{

@@ -168,8 +168,7 @@ public struct SaveSystemData
 
 	public RANKING[] getTopRanking()
 	{
-        // Length comes from the Id array. A fresh save allocates only Id, Name and HighScore, so
-        // reading the others before any setTopRanking throws.
+        // Length comes from the Id array; a fresh save allocates every array at 30.
         RANKING[] array = new RANKING[Ranking_Top_Id.Length];
         for (int i = 0; i < array.Length; i++)
 		{
@@ -550,9 +549,15 @@ public static class SaveLoad
         MySystemData.Ranking_Top_Id = new long[30];
         MySystemData.Ranking_Top_Name = new string[30];
         MySystemData.Ranking_Top_HighScore = new int[30];
+        MySystemData.Ranking_Top_MaxKill = new int[30];
+        MySystemData.Ranking_Top_Chara = new int[30];
+        MySystemData.Ranking_Top_Rank = new int[30];
         MySystemData.Ranking_My_Id = new long[30];
         MySystemData.Ranking_My_Name = new string[30];
         MySystemData.Ranking_My_HighScore = new int[30];
+        MySystemData.Ranking_My_MaxKill = new int[30];
+        MySystemData.Ranking_My_Chara = new int[30];
+        MySystemData.Ranking_My_Rank = new int[30];
 
         Library.LogNumber("_InitializeSaveData End ",3);
 		// Volumes are percentages, and 50 means half of each sound's base volume.

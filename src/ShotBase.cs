@@ -8,6 +8,8 @@ using UnityEngine;
 public class ShotBase : MonoBehaviour {
     //物理演算
     private const float BaseSpeed = 4000 * 1000;
+    // A launch is one push, sized for a frame at the game's 60 fps whatever the frame time.
+    private const float LaunchFrame = 1f / 60;
     bool itemFlag = false;
     int itemScene = 0;
     float itemTimer = 0;    
@@ -300,7 +302,7 @@ public class ShotBase : MonoBehaviour {
             }
             Library.LogNumber("Shot_Speed" + Shot_Speed, 5);
             Library.LogNumber("angle" + angle, 5);
-            moveAnglePoint(angle, BaseSpeed * Shot_Speed * Time.deltaTime);
+            moveAnglePoint(angle, BaseSpeed * Shot_Speed * LaunchFrame);
         }
     }
 
@@ -375,15 +377,17 @@ public class ShotBase : MonoBehaviour {
             ShotBase shot = col.gameObject.GetComponent<ShotBase>();
             if (shot != null)
             {
-                // An item is collected only by a player shot; enemy shots pass through it.
-                if (this.itemFlag && !shot.getEnemyFlag())
+                // An item is collected only by a player shot; enemy shots and items pass through it.
+                if (this.itemFlag && !shot.getEnemyFlag() && !shot.itemFlag)
                 {
                     hitItemMakura();
                     return;
                 }
-                // Opposing pillows cancel each other. The enemy shot is greyed out and disabled,
+                // Opposing pillows cancel each other once: both get this call, and the first
+                // disables the enemy shot's collider. The enemy shot is greyed out and disabled,
                 // and the player shot loses 2 damage but keeps at least 1.
-                if (shot.getEnemyFlag() != this.enemyFlag)
+                if (shot.getEnemyFlag() != this.enemyFlag && !this.itemFlag && !shot.itemFlag
+                    && (this.enemyFlag ? this.box : shot.box).enabled)
                 {//攻撃と十字キーがぶつかった場合
                     SoundManager.main.Play(SoundManager.SOUND_TYPE.HitMakura);
                     if (shot.getEnemyFlag())
@@ -598,7 +602,7 @@ public class ShotBase : MonoBehaviour {
                         this.GetComponent<Rigidbody2D>().isKinematic = false;
 
                         iTween.Stop(this.gameObject);
-                        moveAnglePoint(Random.Range(90, -90), BaseSpeed * Random.Range(0.04f, 0.45f) * Time.deltaTime);
+                        moveAnglePoint(Random.Range(90, -90), BaseSpeed * Random.Range(0.04f, 0.45f) * LaunchFrame);
                     }
                     // Half of enemy shots grow while they drift; the rest keep their size.
                     if (Random.Range(0, 2) == 0)

@@ -342,9 +342,8 @@ public class animeBase : MonoBehaviour
 
 			if(wear >= 1)
 			{
-				// This reads the length of dimension "wear" of the 2D table, so only wear 1
-				// returns a length (5). A larger wear throws.
-				int havePartu = animeDataBase.getInstance().playerAnimeWearList.GetLength(wear);
+				// The number of parts a row of the table can list (5).
+				int havePartu = animeDataBase.getInstance().playerAnimeWearList.GetLength(1);
 				bool haveAtl = false;
 				for(int randome = 0; randome < havePartu; randome++)
 				{
@@ -455,7 +454,7 @@ public class animeBase : MonoBehaviour
 		float y = charaAnimation.transform.localScale.y;
 		float charNomalscale = x;
 		// Takes the absolute size so that flipping keeps the scale; y always equals that size.
-		if(charNomalscale <= -1.0f)
+		if(charNomalscale < 0.0f)
 		{
 			charNomalscale *= -1.0f;
 		}

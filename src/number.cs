@@ -33,6 +33,7 @@ public class number : MonoBehaviour
 	}
 	void Update()
 	{
+		numScaleMove();
 	}
 
 	public bool setNumber(int num)

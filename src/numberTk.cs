@@ -66,10 +66,7 @@ public class numberTk : MonoBehaviour {
 
 			numbers[i].gameObject.SetActive(true);
 			int number = num % 10;
-			if (number != 0)
-			{
-				numbers[i].SetSprite(string.Empty+number);
-			}
+			numbers[i].SetSprite(string.Empty+number);
 
 			if (num >= 10)
 			{

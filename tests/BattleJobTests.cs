@@ -105,6 +105,54 @@ public class BattleJobTests : IDisposable
 	}
 
 	[Fact]
+	public void Battle_PillowsCancelOnce_EnemyPillowsPassItems_LaunchKeepsToGameSpeed()
+	{
+		StartBattle();
+		ShotManager shots = ShotManager.GetInstance();
+		Vector3 far = new Vector3(-3000, 3000, 0);
+		ShotBase Enemy(Vector3 at)
+		{
+			ShotBase s = shots.createShotBase(true, 1f, null, 5);
+			Host.Set(s, "enemyScene", 2);
+			s.transform.localPosition = at;
+			return s;
+		}
+
+		ShotBase mine = shots.createShotBase(false, 1f, null, 10);
+		mine.transform.localPosition = far;
+		ShotBase theirs = Enemy(far);
+		int score = Stage.getScore();
+		Host.Step();
+		Assert.Equal((8, score + 2), (mine.getPowerDamage(), Stage.getScore()));
+		Assert.False(theirs.GetComponent<BoxCollider2D>().enabled);
+
+		ShotBase item = Host.Get<ShotBase[]>(shots, "ItemObjs")[0];
+		item.CreateInit();
+		item.initItem();
+		Host.Set(item, "itemScene", 2);
+		item.setBoxCol(true);
+		item.transform.localScale = Vector3.one;
+		item.transform.localPosition = far * 2;
+		theirs = Enemy(far * 2);
+		Host.Step();
+		Assert.True(theirs.GetComponent<BoxCollider2D>().enabled);
+		Assert.Equal(score + 2, Stage.getScore());
+
+		float Launch()
+		{
+			ShotBase s = shots.createShotBase(false, 1f, null, 1);
+			s.transform.localPosition = far * 3;
+			Run("wait 0.1");
+			return Host.Get<Vector2>(s.GetComponent<Rigidbody2D>(), "_velocity").x;
+		}
+		float normal = Launch();
+		Stage.setTimeSpeedChange(0.5f);
+		Run("wait 0.1");
+		Assert.Equal(1.5f, Time.timeScale);
+		Assert.Equal(normal, Launch(), 0.01f * Math.Abs(normal));
+	}
+
+	[Fact]
 	public void Battle_EnemyHitsDownPlayer_LoseOpensResults()
 	{
 		StartBattle();

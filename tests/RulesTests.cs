@@ -136,6 +136,7 @@ public class RulesTests : IDisposable
 
 		Assert.Equal((0, -1, 50), (save.getPoint(), save.getID(), save.getbgm()));
 		Assert.NotEmpty(save.getMyname());
+		Assert.Equal((30, 30), (save.getTopRanking().Length, save.getMyRanking().Length));
 	}
 
 	[Theory]

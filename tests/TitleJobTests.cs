@@ -289,9 +289,14 @@ public class TitleJobTests : IDisposable
 			Assert.Equal(name, SaveLoad.MySystemData.getMyname());
 			Run("tap NameDialogOk", "wait 1");
 		}
+		// A row empty at the first load and filled by the refresh after a rename is shown.
+		int empty = Array.FindIndex(SaveLoad.MySystemData.getTopRanking(), r => r.name == "");
+		Assert.True(empty > 0);
+		PostRival("ライバル2", 98);
 		Run("tap NameChangeButton", "type NameChangeButton ネコ");
 		Assert.Equal("ネコ", Stored().getMyname());
 		Until(() => SaveLoad.MySystemData.getTopRanking().Any(r => r.name == "ネコ"));
+		Until(() => Obj("TopList/" + empty + "List").activeSelf);
 	}
 
 	// A player of the server's that the game did not make.
@@ -371,13 +376,23 @@ public class TitleJobTests : IDisposable
 
 		Host.Set(DifficultyUI.main, "wallRand", 1);
 		Run("tap OsusumeButton");
-		Assert.Contains(Library.WEB_URL, Host.OpenedUrls);
+		Assert.DoesNotContain(Library.WEB_URL, Host.OpenedUrls);
 		Assert.False(BeadSDKDemo.BeadCloseOk);
 		Assert.Equal("pag", Host.SceneName);
 		Assert.Equal("Title", PlayerPrefs.GetString("fromPagView"));
 		Host.Step();
 		Assert.True(AdfurikunUtility.instance != null);
 		Assert.False(AdfurikunUtility.closeAdfuri);
+
+		// The opt-out prompt, with no choice stored: "no" stores the opt-out and removes it.
+		GameObject adlink = new GameObject("Adlink");
+		adlink.AddComponent<AdlinkSDKInterface>();
+		AdlinkSDK.AdlinkGUIMessage prompt = adlink.AddComponent<AdlinkSDK.AdlinkGUIMessage>();
+		prompt.AndroidOptOutFlag = prompt.iOSOptOutFlag = true;
+		prompt.OptOutMessage = "opt out?";
+		Run("wait 0.1", "gui いいえ", "wait 0.1");
+		Assert.Equal("optout", PlayerPrefs.GetString("adlink_uid_hash"));
+		Assert.True(adlink == null);
 	}
 
 	// 17

@@ -23,12 +23,12 @@ namespace AdlinkSDK
         void OnGUI()
         {
 
-            bool showOptOutMessageFlag = false;
+            bool showOptOutMessageFlag = SystemInfo.operatingSystem.Contains("Android") ? AndroidOptOutFlag : iOSOptOutFlag;
           
             string adlinkUidHash = PlayerPrefs.GetString ("adlink_uid_hash", "default_adlink_uid_hash");
             
-            // Both conditions must hold: the stored hash is still the default, and no button has
-            // been pressed yet.
+            // The platform's flag must be on, the stored hash still the default, and no button
+            // pressed yet.
             if (showOptOutMessageFlag && selectedFlag == false && adlinkUidHash == "default_adlink_uid_hash") {
 
                 scrollViewVector = GUI.BeginScrollView(new Rect(0, 0, Screen.width, Screen.height), scrollViewVector, new Rect(0, 0, 0, 800));

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour (not the real engine):
-// components on a GameObject, enabled, Invoke by name in scaled time, coroutines.
+// components on a GameObject, enabled, Invoke (and CancelInvoke) by name in scaled time, coroutines.
 using System;
 using System.Collections;
 
@@ -42,6 +42,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 	}
