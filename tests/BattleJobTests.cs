@@ -110,7 +110,7 @@ public class BattleJobTests : IDisposable
 		StartBattle();
 		ShotManager shots = ShotManager.GetInstance();
 		Vector3 far = new Vector3(-3000, 3000, 0);
-		ShotBase Enemy(Vector3 at)
+		ShotBase EnemyShot(Vector3 at)
 		{
 			ShotBase s = shots.createShotBase(true, 1f, null, 5);
 			Host.Set(s, "enemyScene", 2);
@@ -120,7 +120,7 @@ public class BattleJobTests : IDisposable
 
 		ShotBase mine = shots.createShotBase(false, 1f, null, 10);
 		mine.transform.localPosition = far;
-		ShotBase theirs = Enemy(far);
+		ShotBase theirs = EnemyShot(far);
 		int score = Stage.getScore();
 		Host.Step();
 		Assert.Equal((8, score + 2), (mine.getPowerDamage(), Stage.getScore()));
@@ -133,7 +133,7 @@ public class BattleJobTests : IDisposable
 		item.setBoxCol(true);
 		item.transform.localScale = Vector3.one;
 		item.transform.localPosition = far * 2;
-		theirs = Enemy(far * 2);
+		theirs = EnemyShot(far * 2);
 		Host.Step();
 		Assert.True(theirs.GetComponent<BoxCollider2D>().enabled);
 		Assert.Equal(score + 2, Stage.getScore());
