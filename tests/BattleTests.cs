@@ -5,15 +5,15 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 (battle), 10 (endless), 11 (results), 14 (sound) and 15 (battle debug panel), played
-// through the runner's commands on the runner's scenes.
-public class BattleJobTests : IDisposable
+// The battle, endless mode, results, sound and the battle debug panel, played through the runner's
+// commands on the runner's scenes.
+public class BattleTests : IDisposable
 {
 	string prefs = Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid().ToString("N") + ".json");
 
-	static BattleJobTests() { Scenes.RegisterAll(); }
+	static BattleTests() { Scenes.RegisterAll(); }
 
-	public BattleJobTests()
+	public BattleTests()
 	{
 		Host.Reset();
 		Host.PrefsPath = prefs;

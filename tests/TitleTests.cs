@@ -13,9 +13,9 @@ using UnityEngine;
 using Xunit;
 using UI = UIEnum.UI_TYPE;
 
-// The title-side jobs of DESIGN.md (splash, title, menus, ranking, saves, debug panel, ad glue, inventory),
-// one test each, played through the runner's commands on the runner's scenes.
-public class TitleJobTests : IDisposable
+// The title side (splash, title, menus, ranking, saves, debug panel, ad glue, inventory), one test
+// each, played through the runner's commands on the runner's scenes.
+public class TitleTests : IDisposable
 {
 	static int port;
 	static readonly Lazy<bool> server = new Lazy<bool>(StartServer);
@@ -32,7 +32,7 @@ public class TitleJobTests : IDisposable
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
 	}
 
-	// The ranking stand-in, in-process, once for the class (jobs 8 and 13).
+	// The ranking stand-in, in-process, once for the class (ranking and ranking sync).
 	static bool StartServer()
 	{
 		MethodInfo main = Assembly.Load("RankingServer").GetType("Program").GetMethod("Main");
@@ -45,7 +45,7 @@ public class TitleJobTests : IDisposable
 		return false;
 	}
 
-	public TitleJobTests() { Launch(); }
+	public TitleTests() { Launch(); }
 
 	public void Dispose() { File.Delete(prefs); }
 
