@@ -125,8 +125,8 @@ public class ArrowMove : MonoBehaviour {
 		ArrowObj.transform.localEulerAngles = new Vector3(0,0,arrowAngle+90);	
 		
 		// Length grows with the hold; 2 s gives 3 + 3 = 6.
-		float a = 3+(arrowTimer*1.5f);
-		iTween.ScaleUpdate(ArrowObj,iTween.Hash("y",a,"time",0.2f));
+		float arrowLength = 3+(arrowTimer*1.5f);
+		iTween.ScaleUpdate(ArrowObj,iTween.Hash("y",arrowLength,"time",0.2f));
 	}
 	
 	//矢を初期に戻す

@@ -40,15 +40,15 @@ public class AspectCamera : MonoBehaviour
 	/// </summary>
 	void UpdateScreenRate ()
 	{
-		float targetHumei = aspect.y / aspect.x;
-		float RatioHumei = (float)Screen.height / (float)Screen.width;
-		if (targetHumei > RatioHumei) {
-			float wakusize = RatioHumei / targetHumei;
+		float targetRatio = aspect.y / aspect.x;
+		float screenRatio = (float)Screen.height / (float)Screen.width;
+		if (targetRatio > screenRatio) {
+			float wakusize = screenRatio / targetRatio;
 			
 			_camera.rect = new Rect (0, 0, 1, 1);			
 			_camera.orthographicSize = sizeVal * wakusize;
 		} else {
-			float wakusize = targetHumei / RatioHumei;
+			float wakusize = targetRatio / screenRatio;
 			
 			_camera.rect = new Rect (0, 0, 1, 1);
 _camera.orthographicSize = sizeVal / wakusize;
@@ -57,7 +57,7 @@ _camera.orthographicSize = sizeVal / wakusize;
 	}
 	
 	// 比較
-	bool IsChangeAspect ()
+	bool IsSameAspect ()
 	{
 		_camera = GetComponent<Camera> ();
 		return _camera.aspect == aspectRate;
@@ -66,7 +66,7 @@ _camera.orthographicSize = sizeVal / wakusize;
 	// Update is called once per frame
 	void Update ()
 	{
-		if (IsChangeAspect ())
+		if (IsSameAspect ())
 			return;
 
 		// 比率を変更して、カメラをリセットする

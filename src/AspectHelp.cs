@@ -5,13 +5,13 @@ using UnityEngine;
 public class AspectHelp : MonoBehaviour
 {
 
-	private AspectCamera help;
+	private AspectCamera aspectCamera;
 	private float timer;
 	// Use this for initialization
 	void Start ()
 	{
-		help = GetComponent<AspectCamera> ();
-		help.enabled = true;
+		aspectCamera = GetComponent<AspectCamera> ();
+		aspectCamera.enabled = true;
 
 
 	}
@@ -21,7 +21,7 @@ public class AspectHelp : MonoBehaviour
 	{
 		timer += Time.deltaTime;
 		if(timer >= 1f){
-			help.enabled = false;
+			aspectCamera.enabled = false;
 			enabled = false;
 		}
 	}

@@ -38,7 +38,7 @@ public class CharacterManager : MonoBehaviour {
 		
 		// Starts off screen on the left; setPlayerStartPoint and setPlayerWalk bring the player
 		// in.
-		playerObj.transform.localPosition  = new Vector3(-2210,-325,0);
+		playerObj.transform.localPosition  = new Vector3(-2210,GameConst.PLAYER_Y_POINT,0);
 		playerObj.createCharaData((animeBase.CharaAnimeName)SaveLoad.MySystemData.getNowChara(),SaveLoad.MySystemData.getNowWear(SaveLoad.MySystemData.getNowChara()));
 		playerObj.name = "Player";
 		if(StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.ENDLES){
@@ -60,19 +60,19 @@ public class CharacterManager : MonoBehaviour {
 	// キャラの位置設定
 	//=================================================
 	public void setPlayerStartPoint (){	// プレイヤーの行動開始場所へ
-		playerObj.transform.localPosition  = new Vector3(-950,-325,0);
+		playerObj.transform.localPosition  = new Vector3(GameConst.PLATYER_X_POINT_FIRST,GameConst.PLAYER_Y_POINT,0);
 	}
 	public void setEnemyStartPoint(){	// エネミーの行動開始場所へ
-		EnemyObj.transform.localPosition  = new Vector3(950,-325,0);
+		EnemyObj.transform.localPosition  = new Vector3(GameConst.ENEMY_X_POINT_FIRST,-325,0);
 	}
 	public void setPlayerWalk (){		// プレイヤーの行動開始場所へ（歩いてくる）
 		Vector3 point = playerObj.transform.localPosition;
-		point.x = -520;
+		point.x = GameConst.PLAYER_X_POINT;
 		playerObj.setWalkPoint(point);
 	}
 	public void setEnemyWalk (){		// エネミーの行動開始場所へ（歩いてくる）
 		Vector3 point = EnemyObj.transform.localPosition;
-		point.x = 520;
+		point.x = GameConst.ENEMY_X_POINT;
 		EnemyObj.setWalkPoint(point);
 	}
 
@@ -268,7 +268,7 @@ public class CharacterManager : MonoBehaviour {
 		}
 		EnemyObj.createCharaData(nowCreateChara);											// キャラデータを送ってゼロから作る（ただし名前
 		GameUI.main.setEnmeyIcon(nowCreateChara);											// ゲーム内のボードに敵の情報を送る
-		EnemyObj.transform.localPosition  = new Vector3(950,-325,0);						// スタート位置
+		EnemyObj.transform.localPosition  = new Vector3(GameConst.ENEMY_X_POINT_FIRST,-325,0);						// スタート位置
 		EnemyObj.transform.localScale = new Vector3(2.0f,2.0f,1);							// 倍で
 		EnemyObj.name = "Enemy";															// Unity側での名前だけ差別化をしました
 		EnemyObj.SetEnemy(true);															// 敵のフラグ設定

@@ -24,23 +24,23 @@ public class DebugANime : MonoBehaviour
 		{
 			return;
 		}
-		float coefficient = 90;
-		float nozo = 0f;
+		float topY = 90;
+		float rowY = 0f;
 		animeBase.AnimeType toName = animeBase.AnimeType.Wait;
-		if(GUI.Button(new Rect(10, coefficient+nozo, 210, 20),"ゲージチャージ10%"))
+		if(GUI.Button(new Rect(10, topY+rowY, 210, 20),"ゲージチャージ10%"))
 		{
 			CharacterManager.GetInstance().playerSpUp(0.1f);
 		}
-		if(GUI.Button(new Rect(210, coefficient+nozo, 210, 20),"プレイヤー体力1"))
+		if(GUI.Button(new Rect(210, topY+rowY, 210, 20),"プレイヤー体力1"))
 		{
 			CharacterManager.GetInstance().setPlayerLife(1);
 		}
-		if(GUI.Button(new Rect(410, coefficient+nozo, 210, 20),"てき体力1"))
+		if(GUI.Button(new Rect(410, topY+rowY, 210, 20),"てき体力1"))
 		{
 			CharacterManager.GetInstance().setEnemyLife(1);
 		}
-		nozo += 60f;
-		if(GUI.Button(new Rect(10, coefficient+nozo, 110, 20),"リセット"))
+		rowY += 60f;
+		if(GUI.Button(new Rect(10, topY+rowY, 110, 20),"リセット"))
 		{
 			// Reloads the Game scene, discarding the current battle state.
 			Application.LoadLevel("Game");

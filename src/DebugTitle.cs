@@ -20,30 +20,30 @@ public class DebugTitle : MonoBehaviour
 		if (!Library.DEBUG)
 			return;
 
-		float BaseX = 90;
-		float BaseY = 0;
+		float TopY = 90;
+		float RowY = 0;
 
 		int MyLv = SaveLoad.MySystemData.getLv ();
-		if (GUI.Button (new Rect (10, BaseX + BaseY, 210, 20), "ポイント加算 LV " + MyLv)) {
+		if (GUI.Button (new Rect (10, TopY + RowY, 210, 20), "ポイント加算 LV " + MyLv)) {
 			SaveLoad.MySystemData.addPoint (SaveLoad.nextPoint (), false);
 			SaveLoad.SaveAll ();
 		}
 
-		BaseY += 60;
+		RowY += 60;
 
-		if (GUI.Button (new Rect (10, BaseX + BaseY, 210, 20), "むずかしいクリア")) {
+		if (GUI.Button (new Rect (10, TopY + RowY, 210, 20), "むずかしいクリア")) {
 			SaveLoad.MySystemData.addClearChara (0, 2);
 			SaveLoad.SaveAll ();
 		}
 
-		BaseY += 60;
-		if (GUI.Button (new Rect (10, BaseX + BaseY, 210, 20), "エンドレス３０クリア")) {
+		RowY += 60;
+		if (GUI.Button (new Rect (10, TopY + RowY, 210, 20), "エンドレス３０クリア")) {
 				SaveLoad.MySystemData.setHighScoreEndless (30);
 				SaveLoad.SaveAll ();
 		}
 
-		BaseY += 60;
-		if (GUI.Button (new Rect (10, BaseX + BaseY, 110, 20), "セーブデータ初期化")) {
+		RowY += 60;
+		if (GUI.Button (new Rect (10, TopY + RowY, 110, 20), "セーブデータ初期化")) {
 
 			SaveLoad._InitializeSaveData ();
 			SaveLoad.SaveAll ();
@@ -51,8 +51,8 @@ public class DebugTitle : MonoBehaviour
 		
 		
 		
-		BaseY += 60;
-		GUI.TextField (new Rect (10, BaseX + BaseY, 510, 220), "" + Log);
+		RowY += 60;
+		GUI.TextField (new Rect (10, TopY + RowY, 510, 220), "" + Log);
 		
 	}
 

@@ -63,7 +63,7 @@ public class DifficuktyEndless : MonoBehaviour {
 					Lib_MoveBase.buttonShake(button.gameObject);
 					// The button name must parse as an integer stage number.
 					nowStage = int.Parse(button.name);
-					pointmaruObj.updateWearPop(nowStage);
+					pointmaruObj.updateNowPoint(nowStage);
 					
 				}));
 		}

@@ -127,7 +127,7 @@ public class DifficuktyHelp : UIBase{
 
 
 		labelHelp.text = helpMsg [nowHelp];
-		pointmaruObj.updateWearPop (nowHelp);
+		pointmaruObj.updateNowPoint (nowHelp);
 
 
 	}

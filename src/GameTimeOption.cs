@@ -87,7 +87,7 @@ public class GameTimeOption : MonoBehaviour
 		adCreate ();
 		optionWaku.transform.localScale = new Vector3 (0, 0, 0);
 		// ignoretimescale lets the pop-in run while the game is paused at time scale 0.
-		iTween.ScaleTo (optionWaku, iTween.Hash ("x", (float)0.85, "y", (float)0.85, "time", 0.5f, "easetype", iTween.EaseType.easeInOutElastic, "ignoretimescale", true,"islocal",true));
+		iTween.ScaleTo (optionWaku, iTween.Hash ("x", 0.85f, "y", 0.85f, "time", 0.5f, "easetype", iTween.EaseType.easeInOutElastic, "ignoretimescale", true,"islocal",true));
 	}
 	private void optionClose ()
 	{

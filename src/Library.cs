@@ -202,8 +202,7 @@ public class Library : MonoBehaviour
 
     public static void openFaceBock(GameObject obj)
     {
-        string siteUrl = string.Empty;
-        siteUrl = WEB_URL;
+        string siteUrl = WEB_URL;
 
         // The page address is appended unescaped, unlike the Twitter and LINE texts.
         openWebSite("http://www.facebook.com/sharer/sharer.php?u=" + siteUrl);
@@ -352,9 +351,9 @@ public class Library : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the name, also accepts lowercase, both ASCII and full-width.
+    /// Upper and lower case, both ASCII and full-width.
     /// </summary>
-    public static bool IsUpperLatin(char c)
+    public static bool IsLatinLetter(char c)
     {
         return (('A' <= c && c <= 'Z')
              || (0xFF21 <= c && c <= 0xFF3A)

@@ -232,8 +232,8 @@ public class RankingUI_MyData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any character that is not hiragana, katakana, an ASCII or full-width digit or an uppercase
-	/// Latin letter counts as a symbol, so lowercase Latin is rejected too.
+	/// Any character that is not hiragana, katakana, an ASCII or full-width digit or a Latin letter
+	/// counts as a symbol.
 	/// </summary>
 	public static bool IsKigou(string s, int index)
 	{
@@ -246,7 +246,7 @@ public class RankingUI_MyData : MonoBehaviour
 		    Library.IsKatakana(c) ||
 		    Library.IsAsciiDigit(c) ||
 		    Library.IsFullwidthDigit(c) ||
-		    Library.IsUpperLatin(c) )
+		    Library.IsLatinLetter(c) )
 		{
 			return false;
 		}

@@ -113,24 +113,24 @@ public class ResultUI : UIBase {
 			if (StageManager.GetInstance ().GetVictoryFlag ()) {
 
 				//今の難易度計算
-				int nl = 0;
+				int difficultyCode = 0;
 				// Difficulty code saved with the clear: NORMAL 1, HARD 2, VERY_HARD 4, anything else
 				// 0.
 				if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.NORMAL) {
-					nl = 1;
+					difficultyCode = 1;
 				} else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.HARD) {
-					nl = 2;
+					difficultyCode = 2;
 				} else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.VERY_HARD) {
-					nl = 4;
+					difficultyCode = 4;
 				} else {
-					nl = 0;
+					difficultyCode = 0;
 				}
 			
-				SaveLoad.MySystemData.addClearChara (SaveLoad.MySystemData.getNowChara(), nl);
+				SaveLoad.MySystemData.addClearChara (SaveLoad.MySystemData.getNowChara(), difficultyCode);
 			
 				//スーパーならもう一回セーブ
 				if (scoreLank == 0) {
-					SaveLoad.MySystemData.addClearCharaSuper (SaveLoad.MySystemData.getNowChara(), nl);
+					SaveLoad.MySystemData.addClearCharaSuper (SaveLoad.MySystemData.getNowChara(), difficultyCode);
 				}
 			}
 		
@@ -195,7 +195,7 @@ public class ResultUI : UIBase {
 		// Phases: 0 score count-up, 1 wait for tap, 2 slide result panel out, 3 point screen.
 		switch(scene){
 		case 0://スコア動かす
-			bool iwaGo = false;
+			bool countDone = false;
 
 			//どっち用に
 			int score;
@@ -233,7 +233,7 @@ public class ResultUI : UIBase {
 				
 					//全部足したら
 					if(nowScore >= score){
-						iwaGo =true;
+						countDone =true;
 					}
 				
 					//スコアがハイスコアを超えてたら
@@ -250,11 +250,11 @@ public class ResultUI : UIBase {
 		
 			//スコアが0でも行く
 			if(score == 0){
-				iwaGo = true;
+				countDone = true;
 			}
 		
 			//行く
-			if (iwaGo) {
+			if (countDone) {
 				// Clamps the count, since the per-step add can overshoot the final score.
 				nowScore = score;
 				scene ++;

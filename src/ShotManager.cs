@@ -27,7 +27,7 @@ public class ShotManager : MonoBehaviour {
         // Static access is set in Start, so callers that run earlier see null.
         main = this;
 
-        MakuraObjs = new ShotBase[30];
+        MakuraObjs = new ShotBase[GameConst.MAX_SHOT];
         for (int i = 0; i < MakuraObjs.Length; i++)
         {
             MakuraObjs[i] = Instantiate(MakuraOriginal) as ShotBase;
@@ -35,7 +35,7 @@ public class ShotManager : MonoBehaviour {
             MakuraObjs[i].transform.parent = transform;
         }
 
-        ItemObjs = new ShotBase[5];
+        ItemObjs = new ShotBase[GameConst.MAX_ITEM];
         for (int i = 0; i < ItemObjs.Length; i++)
         {
             ItemObjs[i] = Instantiate(ItemOriginal) as ShotBase;

@@ -56,11 +56,11 @@ public class TitleManager : MonoBehaviour {
 			Library.FirstBendOpen();
 		}
 
-		SoundManager SE = FindObjectOfType<SoundManager>() as SoundManager;
+		SoundManager SE = FindObjectOfType<SoundManager>();
 		if(SE == null){
 			Instantiate(seObj);
 		}
-		SoundBgm BGM = FindObjectOfType<SoundBgm>() as SoundBgm;
+		SoundBgm BGM = FindObjectOfType<SoundBgm>();
 		if(BGM == null){
 			BGM = Instantiate(bgmObj) as SoundBgm;
 		}

@@ -58,14 +58,14 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void UI_Open (UIEnum.UI_TYPE type,bool fead = true)
 	{
-		bool yetCreate = false;
+		bool alreadyCreated = false;
 		for (int i=0; i<UIs.Count; i++) {
 			if (UIs [i].type == type) {
-				yetCreate = true;
+				alreadyCreated = true;
 			}
 		}
 
-		if(!yetCreate){
+		if(!alreadyCreated){
 			foreach (UIBase def in UIBaseData) {
 				if (def.type == type) {
 					GameObject obj = (GameObject)GameObject.Instantiate(def.gameObject);

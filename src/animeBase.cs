@@ -105,10 +105,10 @@ public class animeBase : MonoBehaviour
 			}
 		}else
 		{
-			int num = (int)nowAnimeName;
+			int charaNo = (int)nowAnimeName;
 			Vector3 basePoint = GetMovePoint();
 			Vector3 nextPoint = shadow.transform.localPosition;
-			nextPoint.y = shadowY[num];
+			nextPoint.y = shadowY[charaNo];
 			// Normal shadow follows half the base bone x and shrinks with height: y=100 gives
 			// scale 1/(1+1) = 0.5.
 			nextPoint.x = basePoint.x / 2;
@@ -337,17 +337,16 @@ public class animeBase : MonoBehaviour
 		{
 			PartType partu = (PartType)System.Enum.Parse(typeof(PartType), i.ToString());
 			CharaAnimeName atlasName = CharaAnimeName.koharuAnime;
-			string waPartu = partu.ToString();
-			string waPartuName = waPartu;
+			string waPartuName = partu.ToString();
 
 			if(wear >= 1)
 			{
 				// The number of parts a row of the table can list (5).
 				int havePartu = animeDataBase.getInstance().playerAnimeWearList.GetLength(1);
 				bool haveAtl = false;
-				for(int randome = 0; randome < havePartu; randome++)
+				for(int slot = 0; slot < havePartu; slot++)
 				{
-					PartType havePartuName = animeDataBase.getInstance().playerAnimeWearList[(int)animeName,randome];
+					PartType havePartuName = animeDataBase.getInstance().playerAnimeWearList[(int)animeName,slot];
 					if(partu == havePartuName)
 					{
 						// Accessory parts are shown only for outfits that list them; everywhere

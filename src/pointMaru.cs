@@ -9,14 +9,14 @@ public class pointMaru : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		updateWearPop (0);
+		updateNowPoint (0);
 	}
 
 	/// <summary>
 	/// Only the sprite at nowIndex gets "koma2". nowIndex must be within sprites, or the call
 	/// throws after resetting the others.
 	/// </summary>
-	public void updateWearPop(int nowIndex){
+	public void updateNowPoint(int nowIndex){
 		
 		for( int i = 0 ; i < sprites.Length ; i++ ){
 			UISprite sprite = sprites [i];
