@@ -30,8 +30,7 @@ public class ASerialize
 		string binaryData = UnityEngine.PlayerPrefs.GetString (prefKey);
 
 		System.IO.MemoryStream mem = new System.IO.MemoryStream (System.Convert.FromBase64String (binaryData));
-		T loadObj = (T)bf.Deserialize (mem);
-		return loadObj;
+		return (T)bf.Deserialize (mem);
 	}
 
 	public static bool Exist (string prefkey)

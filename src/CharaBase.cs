@@ -213,15 +213,15 @@ public class CharaBase : MonoBehaviour {
 			GameUI.main.SetEnemyShake();														// UI側を震わす
 			// Hitting the enemy adds 0.02 to the player's gauge; being hit adds 0.04, so taking
 			// damage fills it faster.
-			CharacterManager.GetInstance().playerSpUp(0.02f);									// ◆SP増やす
-			ShotManager.GetInstance().createItem(10);
-			StageManager.GetInstance().addScore(4);
+			CharacterManager.GetInstance().playerSpUp(GameConst.ENEMY_ATTACK_SP_UP);									// ◆SP増やす
+			ShotManager.GetInstance().createItem(GameConst.ITEM_ENEMY_HIT_PAR);
+			StageManager.GetInstance().addScore(GameConst.SCORE_ENEMY_HIT);
 		}else{																					// プレイヤーだった場合
 			iTween.ShakeScale( getanimeBase().charaAnimation.gameObject,iTween.Hash("x",0.1f,"y",0.1f));
 			ef.setParticleType(1);																// 上に広がる感じのパーティクル
 			GameUI.main.SetPlayerShake();														// UI側を震わす
-			CharacterManager.GetInstance().playerSpUp(0.04f);									// ◆SP増やす
-			ShotManager.GetInstance().createItem(20);
+			CharacterManager.GetInstance().playerSpUp(GameConst.DAMAGE_SP_UP);									// ◆SP増やす
+			ShotManager.GetInstance().createItem(GameConst.ITEM_PLAYER_HIT_PAR);
 		}
 	}
 	public CharaStatus.CHARA_ACT_STATUS getActStatus(){											// キャラのステータスを返す

@@ -106,7 +106,7 @@ public class DifficultyUI : UIBase
 		kawausoTouch++;
 		if (kawausoTouch >= 10) {
 			//	開放条件をクリアしていたら実行
-			if (SaveLoad.MySystemData.getClearChara(SaveLoad.MySystemData.getNowChara() , 2)) {
+			if (SaveLoad.MySystemData.getClearChara(SaveLoad.MySystemData.getNowChara() , SaveLoad.CLEAR_BIT_HARD)) {
 				KawausoButton.gameObject.SetActive (false);
 
 				moveVeryHard ();
@@ -289,7 +289,7 @@ public class DifficultyUI : UIBase
 				// set to 1. Play then begins from startHelpButton.
 				if(SaveLoad.getProgress() <= 0){
 
-					SaveLoad.setProgress(1);
+					SaveLoad.setProgress(SaveLoad.PROGRESS_FIRST);
 					helpObj.gameObject.SetActive(true);
 					helpObj.openOption();
 
@@ -484,18 +484,18 @@ public class DifficultyUI : UIBase
 	//	star
 	void shareOk(){
 
-		// Grants item 2 only while getItemGetTime(2) reports it available, and saves at once so
+		// Grants the share reward only while its timer reports it available, and saves at once so
 		// the grant survives a quit.
-		if (SaveLoad.getItemGetTime (2)) {
+		if (SaveLoad.getItemGetTime ((int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_TIME_TICK_SHARE)) {
 			
-			SaveLoad.setItemGetTime (2);
+			SaveLoad.setItemGetTime ((int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_TIME_TICK_SHARE);
 			SaveLoad.SaveAll ();
 
 		}
 		updateShare ();
 	}
 	void updateShare(){
-		if (SaveLoad.getItemGetTime (2)) {
+		if (SaveLoad.getItemGetTime ((int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_TIME_TICK_SHARE)) {
 			ShareLabel.gameObject.SetActive (true);
 			ShareLabelEnd.gameObject.SetActive (false);
 		} else {
@@ -508,10 +508,10 @@ public class DifficultyUI : UIBase
 //——————————————————————————————————–——————————————————–——
 
 
-	int nowSelDifficulty = -1;
 	/// <summary>
 	/// Stays -1 until OpenMove restores the saved difficulty.
 	/// </summary>
+	int nowSelDifficulty = -1;
 	void buttonSpriteClear(){
 
 		normalButton.GetComponent< UISprite >().spriteName = "waku1";
@@ -523,24 +523,24 @@ public class DifficultyUI : UIBase
 	void buttonSpriteUpdate(int selDif){
 
 		buttonSpriteClear ();
-		UIButton tmp = null;
+		UIButton selButton = null;
 		switch (selDif) {
 		case 0:
-			tmp = normalButton;
+			selButton = normalButton;
 			break;
 		case 1:
-			tmp = hardButton;
+			selButton = hardButton;
 			break;
 		case 2:
-			tmp = endlessButton;
+			selButton = endlessButton;
 			break;
 		case 3:
-			tmp = very_hardButton;
+			selButton = very_hardButton;
 			break;
 		}
 
-		// selDif must be 0 to 3. Any other value leaves tmp null and throws here.
-		tmp.GetComponent< UISprite >().spriteName = "waku2";
+		// selDif must be 0 to 3. Any other value leaves selButton null and throws here.
+		selButton.GetComponent< UISprite >().spriteName = "waku2";
 	}
 
 	void selectDifficulty( int myDifficulty , bool nosSound = false ){

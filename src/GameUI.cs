@@ -139,8 +139,8 @@ public class GameUI : UIBase
 		}
 
 
-		foreach (GameObject def in DifficultyObjs) {
-			def.gameObject.SetActive(false);
+		foreach (GameObject difficultyObj in DifficultyObjs) {
+			difficultyObj.gameObject.SetActive(false);
 		}
 		// Indexes by the difficulty enum value, so DifficultyObjs must hold one entry per enum
 		// member, in enum order.
@@ -151,7 +151,7 @@ public class GameUI : UIBase
 
 		// The pause menu is created once, then reused for every open.
 		if(optionObj == null){
-			optionObj = (GameTimeOption)GameObject.Instantiate(optionObjOriginal);
+			optionObj = GameObject.Instantiate(optionObjOriginal);
 			optionObj.transform.parent = transform;		
 			optionObj.transform.localPosition = new Vector3(0,0,0);
 			optionObj.transform.localScale = new Vector3(1,1,1);

@@ -22,7 +22,7 @@ public class LoseUI : UIBase {
 
 	private int scene = 0;
 	private float timer = 0.0f;
-	private int indexWin = 0;
+	private int indexLose = 0;
 	private bool closeOk = false;
 
 	public override void OnStart()
@@ -47,14 +47,14 @@ public class LoseUI : UIBase {
 
 		// Reset every piece above the screen and stop leftover tweens so a reopened screen replays
 		// the drop from the start.
-		foreach(GameObject obj1 in LoseObjs)
+		foreach(GameObject loseObj in LoseObjs)
 		{
-			Vector3 pos = obj1.transform.localPosition;
+			Vector3 pos = loseObj.transform.localPosition;
 			pos.y = 400.0f;
 
-			obj1.transform.localPosition = pos;
+			loseObj.transform.localPosition = pos;
 
-			iTween.Stop(obj1);
+			iTween.Stop(loseObj);
 		}
 
 	}
@@ -93,7 +93,7 @@ public class LoseUI : UIBase {
 				scene++;
 				timer = 0.0f;
 
-				indexWin = 0;
+				indexLose = 0;
 
 				// Starting timer at 0.3 makes the first piece drop on the next frame instead of
 				// after a 0.3 s wait.
@@ -102,7 +102,7 @@ public class LoseUI : UIBase {
 			}
 			break;
 
-		// Scenes 2 to 5 each drop one piece, indexWin 0 to 3, so LoseObjs needs at least four
+		// Scenes 2 to 5 each drop one piece, indexLose 0 to 3, so LoseObjs needs at least four
 		// entries.
 		case 2:
 		case 3:
@@ -114,9 +114,9 @@ public class LoseUI : UIBase {
 			{
 				timer = 0.0f;
 
-				iTween.MoveTo( LoseObjs[indexWin],iTween.Hash("y",0,"time",1.0f,"easetype",iTween.EaseType.easeOutBounce,"islocal",true));
+				iTween.MoveTo( LoseObjs[indexLose],iTween.Hash("y",0,"time",1.0f,"easetype",iTween.EaseType.easeOutBounce,"islocal",true));
 
-				indexWin++;
+				indexLose++;
 
 				// Each piece gets its rotation one second after its drop starts, when the 1.0 s
 				// bounce has finished.

@@ -84,8 +84,7 @@ public class SoundBgm : MonoBehaviour
                     nawSound = 0;
                 }
 
-                float timer = loopStartTimer[(int)nawType];
-                audios[nawSound].time = timer;
+                audios[nawSound].time = loopStartTimer[(int)nawType];
                 audios[nawSound].Play();
             }
         }

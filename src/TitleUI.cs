@@ -11,7 +11,7 @@ public class TitleUI : UIBase {
 	[SerializeField]
 	private UIButton StartButton;
 	private UISprite buttonSprite;
-	private int colorAlpheFlag = 0;
+	private int colorAlphaStep = 0;
 	private float colWaitTimer = 0;
 
 	[SerializeField]
@@ -145,7 +145,7 @@ public class TitleUI : UIBase {
 				
 				
 				TitleManager.main.charaList[chara].GetComponent<TitleCharaMove>().settingAnime(true);
-				// Roughly 1 chance in 16, assuming the upper bound is inclusive.
+				// 1 chance in 15: the upper bound is excluded.
 				if(Library.getRandomInt(0,15) == 0){
 					TwitterMove.GetInstance().scShotWait();
 				}
@@ -169,22 +169,22 @@ public class TitleUI : UIBase {
 		Color col = buttonSprite.color;
 		// Button pulse: 0 fades out, 1 fades in, 2 holds fully visible for 1 s; each fade lasts
 		// 0.5 s.
-		if(colorAlpheFlag == 0)
+		if(colorAlphaStep == 0)
 		{
 			col.a -= Time.deltaTime * 2;
 			if(col.a <= 0)
 			{
 				col.a = 0;
-				colorAlpheFlag = 1;
+				colorAlphaStep = 1;
 			}
 		}
-		else if(colorAlpheFlag == 1)
+		else if(colorAlphaStep == 1)
 		{
 			col.a += Time.deltaTime * 2;
 			if(col.a >= 1)
 			{
 				col.a = 1;
-				colorAlpheFlag = 2;
+				colorAlphaStep = 2;
 			}
 		}
 		else
@@ -192,7 +192,7 @@ public class TitleUI : UIBase {
 			colWaitTimer += Time.deltaTime;
 			if(colWaitTimer >= 1)
 			{
-				colorAlpheFlag = 0;
+				colorAlphaStep = 0;
 				colWaitTimer = 0;
 			}
 		}

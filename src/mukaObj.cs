@@ -22,22 +22,22 @@ public class mukaObj : MonoBehaviour {
 	}
 	
 	void mukaMove(){
-		Vector3 muka = MukaSprite.transform.localScale;
+		Vector3 scale = MukaSprite.transform.localScale;
 		
 		if(mukaTurn == 0){
-			muka.x += Time.deltaTime;
-			if(muka.x >= 1.5f){
+			scale.x += Time.deltaTime;
+			if(scale.x >= 1.5f){
 				mukaTurn++;
 			}
 			// Y follows X so the pulse stays uniform.
-			muka.y = muka.x;
+			scale.y = scale.x;
 		}else if(mukaTurn == 1){
 			
-			muka.x -= Time.deltaTime;
-			if(muka.x <= 1.0f){
+			scale.x -= Time.deltaTime;
+			if(scale.x <= 1.0f){
 				mukaTurn++;
 			}
-			muka.y = muka.x;
+			scale.y = scale.x;
 
 		}else if(mukaTurn == 2){
 			mukaTimer += Time.deltaTime;
@@ -50,7 +50,7 @@ public class mukaObj : MonoBehaviour {
 
 
 
-		MukaSprite.transform.localScale = muka;
+		MukaSprite.transform.localScale = scale;
 		
 	}
 }
