@@ -73,7 +73,7 @@ public class CharaChangeUI : UIBase {
 				TitleManager.main.charaWearChange(nowIndex,nowWear);
 				
 				SoundManager.main.Play (SoundManager.SOUND_TYPE.select,false,false);
-				((Component)TitleManager.main.charaList[nowIndex]).GetComponent<TitleCharaMove>().settingAnime(true);
+				TitleManager.main.charaList[nowIndex].GetComponent<TitleCharaMove>().settingAnime(true);
 
 				updateWearPop();
 			}
@@ -91,7 +91,7 @@ public class CharaChangeUI : UIBase {
 			if(SaveLoad.getCharaRelease().charaRelease[nowIndex]>=1)
 			{
 				SoundManager.main.Play (SoundManager.SOUND_TYPE.select,false,false);
-				((Component)TitleManager.main.charaList[nowIndex]).GetComponent<TitleCharaMove>().settingAnime(true);
+				TitleManager.main.charaList[nowIndex].GetComponent<TitleCharaMove>().settingAnime(true);
 				TitleManager.main.setUpdateChara();
 			}
 			else{
@@ -190,8 +190,8 @@ public class CharaChangeUI : UIBase {
 	private void ButtonMove()
 	{
 		// Turns 80 degrees a second around Y.
-		float a =WearSelectButtonIcon.transform.localEulerAngles.y+(Time.deltaTime*80);
-		WearSelectButtonIcon.transform.localEulerAngles = new Vector3(0,a ,0);
+		float angleY =WearSelectButtonIcon.transform.localEulerAngles.y+(Time.deltaTime*80);
+		WearSelectButtonIcon.transform.localEulerAngles = new Vector3(0,angleY ,0);
 	}
 
 
@@ -202,9 +202,9 @@ public class CharaChangeUI : UIBase {
 		// arrays indexed by nowIndex.
 		if(nowIndex<=-1)
 		{
-			nowIndex=6;
+			nowIndex=CharaRelease.MAX_CHARA - 1;
 		}
-		else if(nowIndex>=7)
+		else if(nowIndex>=CharaRelease.MAX_CHARA)
 		{
 			nowIndex = 0;
 		}
@@ -278,12 +278,12 @@ public class CharaChangeUI : UIBase {
 		
 		// A normal clear shows at half alpha, a super clear at full alpha with its S badge, and no
 		// clear at 0.1.
-		float Depb =0.5f;
-		// Difficulty values 1, 2 and 4 feed badges 0, 1 and 2.
-		if(SaveLoad.MySystemData.getClearChara(nowIndex,1))
+		float clearedAlpha =0.5f;
+		// Clear bits NORMAL, HARD and VERY_HARD feed badges 0, 1 and 2.
+		if(SaveLoad.MySystemData.getClearChara(nowIndex,SaveLoad.CLEAR_BIT_NORMAL))
 		{
-			ClearIcon[0].alpha = Depb;
-			if(SaveLoad.MySystemData.getClearCharaSuper(nowIndex,1))
+			ClearIcon[0].alpha = clearedAlpha;
+			if(SaveLoad.MySystemData.getClearCharaSuper(nowIndex,SaveLoad.CLEAR_BIT_NORMAL))
 			{
 				ClearIcon[0].alpha = 1f;
 				ClearIconS[0].gameObject.SetActive(true);
@@ -293,10 +293,10 @@ public class CharaChangeUI : UIBase {
 			ClearIcon[0].alpha = 0.1f;
 		}
 		
-		if(SaveLoad.MySystemData.getClearChara(nowIndex,2))
+		if(SaveLoad.MySystemData.getClearChara(nowIndex,SaveLoad.CLEAR_BIT_HARD))
 		{
-			ClearIcon[1].alpha = Depb;
-			if(SaveLoad.MySystemData.getClearCharaSuper(nowIndex,2))
+			ClearIcon[1].alpha = clearedAlpha;
+			if(SaveLoad.MySystemData.getClearCharaSuper(nowIndex,SaveLoad.CLEAR_BIT_HARD))
 			{
 				ClearIcon[1].alpha = 1f;
 				ClearIconS[1].gameObject.SetActive(true);
@@ -306,10 +306,10 @@ public class CharaChangeUI : UIBase {
 			ClearIcon[1].alpha = 0.1f;
 		}
 		
-		if(SaveLoad.MySystemData.getClearChara(nowIndex,4))
+		if(SaveLoad.MySystemData.getClearChara(nowIndex,SaveLoad.CLEAR_BIT_VERY_HARD))
 		{
-			ClearIcon[2].alpha = Depb;
-			if(SaveLoad.MySystemData.getClearCharaSuper(nowIndex,4))
+			ClearIcon[2].alpha = clearedAlpha;
+			if(SaveLoad.MySystemData.getClearCharaSuper(nowIndex,SaveLoad.CLEAR_BIT_VERY_HARD))
 			{
 				ClearIcon[2].alpha = 1f;
 				ClearIconS[2].gameObject.SetActive(true);

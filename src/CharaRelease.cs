@@ -158,7 +158,7 @@ public class CharaRelease
 	};
 	
 	//仕様上　0が解放されてない　1以上が解放&装備有り　
-	public int[] charaRelease = new int[7];
+	public int[] charaRelease = new int[MAX_CHARA];
 
 	/// <summary>
 	/// Counts thresholds reached: 2500 points gives level 3 (200, 1000 and 2000 reached).
@@ -192,8 +192,7 @@ public class CharaRelease
 		{
 			return 0;
 		}
-		int need = ReleasePoint[lv] - point;
-		return need;
+		return ReleasePoint[lv] - point;
 	}
 
 	/// <summary>
@@ -202,7 +201,7 @@ public class CharaRelease
 	/// </summary>
 	public void UpdateRelease(int level)
 	{
-		charaRelease = new int[7];
+		charaRelease = new int[MAX_CHARA];
 		charaRelease[0] = 1;
 		if(level <= 0)
 		{

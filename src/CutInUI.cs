@@ -76,15 +76,15 @@ public class CutInUI : UIBase {
 		timer = 0f;
 		base.OpenMove ();
 		
-		CharaAnimeName a = SaveLoad.MySystemData.getNowCharaAnime();
+		CharaAnimeName charaAnime = SaveLoad.MySystemData.getNowCharaAnime();
 		// The anime enum value indexes charaKaoMaterial and obiSpriteName, both seven long.
-		int b = (int)a;
+		int charaIndex = (int)charaAnime;
 		foreach(UITexture kao in Kao)
 		{
-			kao.mainTexture = charaKaoMaterial[b];
+			kao.mainTexture = charaKaoMaterial[charaIndex];
 			kao.transform.localPosition = new Vector3(-550,-125,0);
 		}
-		Obi.spriteName = obiSpriteName[b];
+		Obi.spriteName = obiSpriteName[charaIndex];
 	}
 
 
@@ -128,10 +128,10 @@ public class CutInUI : UIBase {
 					TwitterMove.GetInstance().scShotWait();
 				}
 				iTween.ScaleTo(Obi.gameObject, iTween.Hash("y",0,"time",0.5f,"islocal",true));
-				Vector4 b = CutInPanel.baseClipRegion;
+				Vector4 clip = CutInPanel.baseClipRegion;
 				// A tall clip height lets the shaken face draw past the band as the band closes.
-				b.w = 10000;
-				CutInPanel.baseClipRegion = b;
+				clip.w = 10000;
+				CutInPanel.baseClipRegion = clip;
 				iTween.ShakeScale(Kao[0].gameObject, iTween.Hash("x",0.01f,"y",0.01f));
 				timer = 0;
 				scene ++;

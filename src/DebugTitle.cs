@@ -32,7 +32,7 @@ public class DebugTitle : MonoBehaviour
 		RowY += 60;
 
 		if (GUI.Button (new Rect (10, TopY + RowY, 210, 20), "むずかしいクリア")) {
-			SaveLoad.MySystemData.addClearChara (0, 2);
+			SaveLoad.MySystemData.addClearChara (0, SaveLoad.CLEAR_BIT_HARD);
 			SaveLoad.SaveAll ();
 		}
 

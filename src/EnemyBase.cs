@@ -50,8 +50,8 @@ public class EnemyBase : CharaBase {
 	
 
 	public override void onStart(){
-		GameObject obj = Resources.Load("Chara/EnemyTimer") as GameObject;
-		GameObject enemyTimer = (GameObject)Instantiate(obj);
+		GameObject timerPrefab = Resources.Load("Chara/EnemyTimer") as GameObject;
+		GameObject enemyTimer = (GameObject)Instantiate(timerPrefab);
 		numberObj = enemyTimer.GetComponent<numberTk>();
 		numberObj.transform.parent = this.gameObject.transform;
 		numberObj.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
@@ -60,8 +60,8 @@ public class EnemyBase : CharaBase {
 		numberObj.gameObject.SetActive(false);
 	
 		//ムカつきObj
-		GameObject obj2 = Resources.Load("Chara/mukaObj") as GameObject;
-		GameObject mukaObj = (GameObject)Instantiate(obj2);
+		GameObject mukaPrefab = Resources.Load("Chara/mukaObj") as GameObject;
+		GameObject mukaObj = (GameObject)Instantiate(mukaPrefab);
 		mukamuka = mukaObj.GetComponent<mukaObj>();
 		mukamuka.transform.parent = this.gameObject.transform;
 		mukamuka.transform.localPosition = new Vector3(45.0f,100.0f,-5.0f);
@@ -131,16 +131,13 @@ public class EnemyBase : CharaBase {
 		sPoint.y += 60.0f;
 		// aRand is never read; the pattern roll below uses aPlayerShotRand.
 		int aRand = Random.Range(0,100);
-		ENEMY_AI[] enemyAIType = new ENEMY_AI[3]{ENEMY_AI.NORMAL_SHOT,ENEMY_AI.NORMAL_SHOT,ENEMY_AI.NORMAL_SHOT,};
-		float[] TimerVal = new float[3]{0.0f,0.0f,0.0f,};
-		int EnemyShotNum = 1;
 		// Default is one NORMAL_SHOT with timer 0; it is kept only when no weight table matches
 		// the character and level.
-		enemyAIType = new ENEMY_AI[1]{ENEMY_AI.NORMAL_SHOT,};
-		TimerVal = new float[1]{0.0f,};
+		ENEMY_AI[] enemyAIType = new ENEMY_AI[1]{ENEMY_AI.NORMAL_SHOT,};
+		float[] TimerVal = new float[1]{0.0f,};
 		// Weight per pattern slot 0..28; slots left at 0 are never picked, and each slot's shots
 		// and timers are set in the switch below.
-		int[] intAry = new int[29];
+		int[] patternWeights = new int[29];
 		
 		// Weights are relative, not percentages: playerAnime at TechnologyLv 0 sums to 50, so slot 0
 		// has a 10 in 50 chance.
@@ -148,51 +145,51 @@ public class EnemyBase : CharaBase {
 			
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[0] = 10;
-				intAry[1] = 10;
-				intAry[2] = 10;
-				intAry[3] = 10;
-				intAry[4] = 5;
-				intAry[5] = 5;
+				patternWeights[0] = 10;
+				patternWeights[1] = 10;
+				patternWeights[2] = 10;
+				patternWeights[3] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
 			break;
 			case 1:		//技術1
-				intAry[0] = 5;
-				intAry[1] = 5;
-				intAry[2] = 5;
-				intAry[3] = 5;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
+				patternWeights[0] = 5;
+				patternWeights[1] = 5;
+				patternWeights[2] = 5;
+				patternWeights[3] = 5;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
 				
 			break;
 			case 2:		//技術2
-				intAry[5] = 3;
-				intAry[15] = 5;
-				intAry[0] = 5;
-				intAry[3] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
+				patternWeights[5] = 3;
+				patternWeights[15] = 5;
+				patternWeights[0] = 5;
+				patternWeights[3] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
 				
-				intAry[20] = 5;
+				patternWeights[20] = 5;
 			break;
 			case 3:		//技術3
-				intAry[15] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
-				intAry[20] = 5;
-				intAry[16] = 3;
-				intAry[9] = 3;
-				intAry[18] = 3;
-				intAry[21] = 3;
-				intAry[10] = 3;
-				intAry[14] = 3;
+				patternWeights[15] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
+				patternWeights[20] = 5;
+				patternWeights[16] = 3;
+				patternWeights[9] = 3;
+				patternWeights[18] = 3;
+				patternWeights[21] = 3;
+				patternWeights[10] = 3;
+				patternWeights[14] = 3;
 				
 			break;
 				
@@ -200,53 +197,53 @@ public class EnemyBase : CharaBase {
 		}else if(getCharaAnimeName() ==  animeBase.CharaAnimeName.koharuAnime){
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[0] = 10;
-				intAry[1] = 10;
-				intAry[2] = 10;
-				intAry[3] = 10;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[6] = 5;
-				intAry[16] = 2;
+				patternWeights[0] = 10;
+				patternWeights[1] = 10;
+				patternWeights[2] = 10;
+				patternWeights[3] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[6] = 5;
+				patternWeights[16] = 2;
 			break;
 			case 1:		//技術1
-				intAry[0] = 5;
-				intAry[1] = 5;
-				intAry[2] = 5;
-				intAry[3] = 5;
-				intAry[4] = 10;
-				intAry[5] = 10;
-				intAry[6] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[16] = 8;
+				patternWeights[0] = 5;
+				patternWeights[1] = 5;
+				patternWeights[2] = 5;
+				patternWeights[3] = 5;
+				patternWeights[4] = 10;
+				patternWeights[5] = 10;
+				patternWeights[6] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[16] = 8;
 			break;
 			case 2:		//技術2
-				intAry[4] = 5;
-				intAry[5] = 3;
-				intAry[6] = 2;
-				intAry[0] = 5;
-				intAry[3] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
-				intAry[16] = 13;
+				patternWeights[4] = 5;
+				patternWeights[5] = 3;
+				patternWeights[6] = 2;
+				patternWeights[0] = 5;
+				patternWeights[3] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
+				patternWeights[16] = 13;
 				
 			break;
 			case 3:		//技術3
-				intAry[4] = 2;
-				intAry[5] = 1;
-				intAry[6] = 1;
-				intAry[3] = 3;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
-				intAry[16] = 15;
-				intAry[24] = 15;
-				intAry[17] = 10;
+				patternWeights[4] = 2;
+				patternWeights[5] = 1;
+				patternWeights[6] = 1;
+				patternWeights[3] = 3;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
+				patternWeights[16] = 15;
+				patternWeights[24] = 15;
+				patternWeights[17] = 10;
 
 				
 			break;
@@ -255,52 +252,52 @@ public class EnemyBase : CharaBase {
 		}else if(getCharaAnimeName() ==  animeBase.CharaAnimeName.minatoAnime){
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[0] = 10;
-				intAry[1] = 10;
-				intAry[2] = 10;
-				intAry[3] = 10;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[9] = 2;
+				patternWeights[0] = 10;
+				patternWeights[1] = 10;
+				patternWeights[2] = 10;
+				patternWeights[3] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[9] = 2;
 			break;
 			case 1:		//技術1
-				intAry[0] = 5;
-				intAry[1] = 5;
-				intAry[2] = 5;
-				intAry[3] = 5;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[6] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[17] = 5;
-				intAry[9] = 15;
+				patternWeights[0] = 5;
+				patternWeights[1] = 5;
+				patternWeights[2] = 5;
+				patternWeights[3] = 5;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[6] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[17] = 5;
+				patternWeights[9] = 15;
 			break;
 			case 2:		//技術2
-				intAry[4] = 5;
-				intAry[5] = 2;
-				intAry[0] = 2;
-				intAry[1] = 2;
-				intAry[3] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[13] = 10;
-				intAry[9] = 25;
-				intAry[17] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 2;
+				patternWeights[0] = 2;
+				patternWeights[1] = 2;
+				patternWeights[3] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[13] = 10;
+				patternWeights[9] = 25;
+				patternWeights[17] = 10;
 			break;
 			case 3:		//技術3
-				intAry[4] = 1;
-				intAry[5] = 1;
-				intAry[0] = 1;
-				intAry[1] = 1;
-				intAry[3] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
-				intAry[13] = 10;
-				intAry[9] = 25;
-				intAry[25] = 5;
-				intAry[17] = 10;
+				patternWeights[4] = 1;
+				patternWeights[5] = 1;
+				patternWeights[0] = 1;
+				patternWeights[1] = 1;
+				patternWeights[3] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
+				patternWeights[13] = 10;
+				patternWeights[9] = 25;
+				patternWeights[25] = 5;
+				patternWeights[17] = 10;
 				
 			break;
 				
@@ -309,47 +306,47 @@ public class EnemyBase : CharaBase {
 		}else if(getCharaAnimeName() ==  animeBase.CharaAnimeName.tenkaAnime){
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[6] = 5;
-				intAry[19] = 5;
-				intAry[7] = 10;
-				intAry[11] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[6] = 5;
+				patternWeights[19] = 5;
+				patternWeights[7] = 10;
+				patternWeights[11] = 10;
 			break;
 			case 1:		//技術1
-				intAry[4] = 2;
-				intAry[5] = 3;
-				intAry[6] = 5;
-				intAry[19] = 3;
-				intAry[11] = 10;
-				intAry[7] = 10;
-				intAry[18] = 5;
-				intAry[22] = 5;
+				patternWeights[4] = 2;
+				patternWeights[5] = 3;
+				patternWeights[6] = 5;
+				patternWeights[19] = 3;
+				patternWeights[11] = 10;
+				patternWeights[7] = 10;
+				patternWeights[18] = 5;
+				patternWeights[22] = 5;
 			break;
 			case 2:		//技術2
-				intAry[4] = 2;
-				intAry[5] = 2;
-				intAry[6] = 2;
-				intAry[19] = 2;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
-				intAry[7] = 10;
-				intAry[18] = 25;
-				intAry[22] = 25;
+				patternWeights[4] = 2;
+				patternWeights[5] = 2;
+				patternWeights[6] = 2;
+				patternWeights[19] = 2;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
+				patternWeights[7] = 10;
+				patternWeights[18] = 25;
+				patternWeights[22] = 25;
 			break;
 			case 3:		//技術3
-				intAry[4] = 1;
-				intAry[5] = 1;
-				intAry[6] = 1;
-				intAry[19] = 1;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[13] = 10;
-				intAry[7] = 10;
-				intAry[18] = 35;
-				intAry[22] = 35;
-				intAry[26] = 5;
+				patternWeights[4] = 1;
+				patternWeights[5] = 1;
+				patternWeights[6] = 1;
+				patternWeights[19] = 1;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[13] = 10;
+				patternWeights[7] = 10;
+				patternWeights[18] = 35;
+				patternWeights[22] = 35;
+				patternWeights[26] = 5;
 				
 				
 			break;
@@ -359,38 +356,38 @@ public class EnemyBase : CharaBase {
 		}else if(getCharaAnimeName() ==  animeBase.CharaAnimeName.humikaAnime){
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[4] = 4;
-				intAry[5] = 5;
-				intAry[6] = 5;
-				intAry[19] = 5;
-				intAry[7] = 10;
-				intAry[20] = 10;
+				patternWeights[4] = 4;
+				patternWeights[5] = 5;
+				patternWeights[6] = 5;
+				patternWeights[19] = 5;
+				patternWeights[7] = 10;
+				patternWeights[20] = 10;
 			break;
 			case 1:		//技術1
-				intAry[4] = 3;
-				intAry[5] = 5;
-				intAry[6] = 2;
-				intAry[19] = 2;
-				intAry[7] = 10;
-				intAry[20] = 20;
-				intAry[21] = 10;
+				patternWeights[4] = 3;
+				patternWeights[5] = 5;
+				patternWeights[6] = 2;
+				patternWeights[19] = 2;
+				patternWeights[7] = 10;
+				patternWeights[20] = 20;
+				patternWeights[21] = 10;
 			break;
 			case 2:		//技術2
-				intAry[4] = 2;
-				intAry[5] = 1;
-				intAry[6] = 1;
-				intAry[19] = 2;
-				intAry[7] = 10;
-				intAry[20] = 20;
-				intAry[21] = 5;
+				patternWeights[4] = 2;
+				patternWeights[5] = 1;
+				patternWeights[6] = 1;
+				patternWeights[19] = 2;
+				patternWeights[7] = 10;
+				patternWeights[20] = 20;
+				patternWeights[21] = 5;
 			break;
 			case 3:		//技術3
-				intAry[4] = 1;
-				intAry[5] = 1;
-				intAry[7] = 10;
-				intAry[20] = 20;
-				intAry[21] = 15;
-				intAry[27] = 10;
+				patternWeights[4] = 1;
+				patternWeights[5] = 1;
+				patternWeights[7] = 10;
+				patternWeights[20] = 20;
+				patternWeights[21] = 15;
+				patternWeights[27] = 10;
 			break;
 				
 			}
@@ -398,49 +395,49 @@ public class EnemyBase : CharaBase {
 		}else if(getCharaAnimeName() ==  animeBase.CharaAnimeName.nanahiAnime){
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[0] = 10;
-				intAry[10] = 5;
-				intAry[15] = 5;
-				intAry[3] = 10;
-				intAry[4] = 5;
-				intAry[5] = 5;
+				patternWeights[0] = 10;
+				patternWeights[10] = 5;
+				patternWeights[15] = 5;
+				patternWeights[3] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
 			break;
 			case 1:		//技術1
-				intAry[0] = 5;
-				intAry[1] = 5;
-				intAry[2] = 5;
-				intAry[3] = 5;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[15] = 10;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[10] = 10;
+				patternWeights[0] = 5;
+				patternWeights[1] = 5;
+				patternWeights[2] = 5;
+				patternWeights[3] = 5;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[15] = 10;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[10] = 10;
 				
 			break;
 			case 2:		//技術2
-				intAry[4] = 2;
-				intAry[5] = 3;
-				intAry[0] = 5;
-				intAry[3] = 5;
-				intAry[7] = 10;
-				intAry[15] = 10;
-				intAry[12] = 10;
-				intAry[10] = 15;
-				intAry[20] = 5;
+				patternWeights[4] = 2;
+				patternWeights[5] = 3;
+				patternWeights[0] = 5;
+				patternWeights[3] = 5;
+				patternWeights[7] = 10;
+				patternWeights[15] = 10;
+				patternWeights[12] = 10;
+				patternWeights[10] = 15;
+				patternWeights[20] = 5;
 				
 			break;
 			case 3:		//技術3
-				intAry[4] = 1;
-				intAry[5] = 1;
-				intAry[0] = 1;
-				intAry[3] = 2;
-				intAry[7] = 10;
-				intAry[15] = 10;
-				intAry[12] = 10;
-				intAry[10] = 15;
-				intAry[23] = 15;
-				intAry[20] = 5;
+				patternWeights[4] = 1;
+				patternWeights[5] = 1;
+				patternWeights[0] = 1;
+				patternWeights[3] = 2;
+				patternWeights[7] = 10;
+				patternWeights[15] = 10;
+				patternWeights[12] = 10;
+				patternWeights[10] = 15;
+				patternWeights[23] = 15;
+				patternWeights[20] = 5;
 				
 			break;
 				
@@ -449,47 +446,47 @@ public class EnemyBase : CharaBase {
 		}else if(getCharaAnimeName() ==  animeBase.CharaAnimeName.izanaAnime){
 			switch(TechnologyLv){
 			case 0:		//技術0
-				intAry[0] = 10;
-				intAry[1] = 5;
-				intAry[2] = 5;
-				intAry[3] = 10;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[14] = 10;
+				patternWeights[0] = 10;
+				patternWeights[1] = 5;
+				patternWeights[2] = 5;
+				patternWeights[3] = 10;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[14] = 10;
 			break;
 			case 1:		//技術1
-				intAry[0] = 5;
-				intAry[1] = 5;
-				intAry[2] = 5;
-				intAry[3] = 5;
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[11] = 10;
-				intAry[12] = 10;
-				intAry[14] = 10;
+				patternWeights[0] = 5;
+				patternWeights[1] = 5;
+				patternWeights[2] = 5;
+				patternWeights[3] = 5;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[11] = 10;
+				patternWeights[12] = 10;
+				patternWeights[14] = 10;
 				
 			break;
 			case 2:		//技術2
-				intAry[4] = 5;
-				intAry[5] = 5;
-				intAry[0] = 5;
-				intAry[3] = 5;
-				intAry[7] = 10;
-				intAry[12] = 10;
-				intAry[14] = 25;
-				intAry[20] = 5;
+				patternWeights[4] = 5;
+				patternWeights[5] = 5;
+				patternWeights[0] = 5;
+				patternWeights[3] = 5;
+				patternWeights[7] = 10;
+				patternWeights[12] = 10;
+				patternWeights[14] = 25;
+				patternWeights[20] = 5;
 				
 			break;
 			case 3:		//技術3
-				intAry[4] = 1;
-				intAry[5] = 1;
-				intAry[0] = 1;
-				intAry[3] = 1;
-				intAry[7] = 10;
-				intAry[12] = 10;
-				intAry[14] = 25;
-				intAry[28] = 15;
-				intAry[20] = 5;
+				patternWeights[4] = 1;
+				patternWeights[5] = 1;
+				patternWeights[0] = 1;
+				patternWeights[3] = 1;
+				patternWeights[7] = 10;
+				patternWeights[12] = 10;
+				patternWeights[14] = 25;
+				patternWeights[28] = 15;
+				patternWeights[20] = 5;
 				
 			break;
 				
@@ -500,19 +497,17 @@ public class EnemyBase : CharaBase {
 		// With an unlisted character or TechnologyLv outside 0..3 the sum is 0; Random.Range(0,0)
 		// then returns 0, no slot matches and the default single shot is thrown.
 		int aMaxCount = 0;
-		foreach(int aCount in intAry){
-			aMaxCount += (int)aCount;
+		foreach(int aCount in patternWeights){
+			aMaxCount += aCount;
 		}
 		
-		int aPlayerShotRand = 0;
-		aPlayerShotRand = Random.Range(0,aMaxCount);
+		int aPlayerShotRand = Random.Range(0,aMaxCount);
 		
-		int aCount2 = 0;
 		int aSum = 0;
 		
 		// Cumulative walk: a roll of 12 against weights 10,10,... lands in slot 1 because 12 < 20.
-		for(int i = 0;i < intAry.Length;i++){
-			aSum = aSum + intAry[i];
+		for(int i = 0;i < patternWeights.Length;i++){
+			aSum = aSum + patternWeights[i];
 			if(aPlayerShotRand < aSum){
 				// Multi-shot slots replace both arrays so enemyAIType and TimerVal always have
 				// equal length; the loop below indexes them together.

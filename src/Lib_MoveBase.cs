@@ -61,11 +61,7 @@ public class Lib_MoveBase : MonoBehaviour
 		float sin = Mathf.Sin (angle * Mathf.PI / 180) * timerMove (speed);
 
 
-		Vector3 nexVec = new Vector3 (my.x + cos, my.y + sin, my.z);
-
-
-
-		return nexVec;
+		return new Vector3 (my.x + cos, my.y + sin, my.z);
 	}
 
 
@@ -83,19 +79,13 @@ public class Lib_MoveBase : MonoBehaviour
 	public static float getTargetAngle (Vector3 my, Vector3 target)
 	{
 		float angle2 = Mathf.Atan2 (target.z - my.z, target.x - my.x);
-		float angle3 = angle2 * 180 / Mathf.PI;
-	
-	
-		return angle3;
+		return angle2 * 180 / Mathf.PI;
 	}
 
 	public static float getTargetAngle2d (Vector2 my, Vector2 target)
 	{
 		float angle2 = Mathf.Atan2 (target.y - my.y, target.x - my.x);
-		float angle3 = angle2 * 180 / Mathf.PI;
-		
-		
-		return angle3;
+		return angle2 * 180 / Mathf.PI;
 	}
 	
 	public static Vector3 gotoTarget (Vector3 my, Vector3 target, float speed)
@@ -143,10 +133,7 @@ public class Lib_MoveBase : MonoBehaviour
 		
 
 		
-		Vector3 nexVec = new Vector3 (my.x + cos, my.y + sin_y, my.z + sin);
-		
-		
-		return nexVec;
+		return new Vector3 (my.x + cos, my.y + sin_y, my.z + sin);
 	}
 
 	#endregion
@@ -162,7 +149,6 @@ public class Lib_MoveBase : MonoBehaviour
 	
 	private static float timerMove (float speed)
 	{
-		float timer = Time.deltaTime;
 		return speed;
 	}
 	

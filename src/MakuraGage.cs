@@ -24,9 +24,9 @@ public class MakuraGage : MonoBehaviour {
 			for(int i = 0;i < makuraClippeds.Length;i++){
 				// Sprite i shows power minus i clipped vertically: power 1.4 shows sprite 0 full
 				// and sprite 1 at 0.4; values at or below 0 show nothing.
-				float aaa = power - i;
-				if(aaa >= 1.0f){aaa = 1.0f;}
-			makuraClippeds[i].ClipRect = new Rect(0,0,1,aaa);
+				float fill = power - i;
+				if(fill >= 1.0f){fill = 1.0f;}
+			makuraClippeds[i].ClipRect = new Rect(0,0,1,fill);
 			}
 		
 		}else{

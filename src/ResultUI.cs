@@ -113,24 +113,23 @@ public class ResultUI : UIBase {
 			if (StageManager.GetInstance ().GetVictoryFlag ()) {
 
 				//今の難易度計算
-				int difficultyCode = 0;
-				// Difficulty code saved with the clear: NORMAL 1, HARD 2, VERY_HARD 4, anything else
-				// 0.
+				int clearBit = 0;
+				// The clear bit of the difficulty; any other difficulty saves 0.
 				if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.NORMAL) {
-					difficultyCode = 1;
+					clearBit = SaveLoad.CLEAR_BIT_NORMAL;
 				} else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.HARD) {
-					difficultyCode = 2;
+					clearBit = SaveLoad.CLEAR_BIT_HARD;
 				} else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.VERY_HARD) {
-					difficultyCode = 4;
+					clearBit = SaveLoad.CLEAR_BIT_VERY_HARD;
 				} else {
-					difficultyCode = 0;
+					clearBit = 0;
 				}
 			
-				SaveLoad.MySystemData.addClearChara (SaveLoad.MySystemData.getNowChara(), difficultyCode);
+				SaveLoad.MySystemData.addClearChara (SaveLoad.MySystemData.getNowChara(), clearBit);
 			
 				//スーパーならもう一回セーブ
 				if (scoreLank == 0) {
-					SaveLoad.MySystemData.addClearCharaSuper (SaveLoad.MySystemData.getNowChara(), difficultyCode);
+					SaveLoad.MySystemData.addClearCharaSuper (SaveLoad.MySystemData.getNowChara(), clearBit);
 				}
 			}
 		

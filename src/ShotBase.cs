@@ -148,9 +148,9 @@ public class ShotBase : MonoBehaviour {
             setBoxCol(false);
             SoundManager.main.Play(SoundManager.SOUND_TYPE.opening_project);
             itemScene++;
-            StageManager.GetInstance().addScore(5);
+            StageManager.GetInstance().addScore(GameConst.SCORE_ITEM);
             CharacterManager.GetInstance().addPlayerLife(5);
-            CharacterManager.GetInstance().playerSpUp(0.1f);
+            CharacterManager.GetInstance().playerSpUp(GameConst.ITEM_SP_UP);
         }
     }
 
@@ -262,7 +262,6 @@ public class ShotBase : MonoBehaviour {
                 zanzous = new ShotZanzou[10];
                 for (int i = 0; i < zanzous.Length; i++)
                 {
-                    zanzous[i] = new ShotZanzou();
                     zanzous[i] = Instantiate(zanzouOriginal) as ShotZanzou;
                     zanzous[i].transform.parent = ShotManager.GetInstance().ZanzouBase.transform;
                 }
@@ -315,9 +314,9 @@ public class ShotBase : MonoBehaviour {
         Vector3 pos = this.transform.localPosition;
         Vector3 pos2 = Lib_MoveBase.MoveAngle(pos, angle, 2000);
 
-        Vector3 main = Vector3.Normalize(pos2 - pos);
+        Vector3 direction = Vector3.Normalize(pos2 - pos);
 
-        transform.GetComponent<Rigidbody2D>().AddForce(main * power);
+        transform.GetComponent<Rigidbody2D>().AddForce(direction * power);
     }
     
     public bool getEnemyFlag()
@@ -369,8 +368,7 @@ public class ShotBase : MonoBehaviour {
             return;
         }
         
-        CharaBase chara;
-        chara = col.gameObject.GetComponent<CharaBase>();
+        CharaBase chara = col.gameObject.GetComponent<CharaBase>();
 
         if (chara == null)
         {
@@ -398,8 +396,8 @@ public class ShotBase : MonoBehaviour {
                     {//自分の攻撃
                         shotEreaseCheck(this, shot);
                     }
-                    StageManager.GetInstance().addScore(2);
-                    CharacterManager.GetInstance().playerSpUp(0.01f);
+                    StageManager.GetInstance().addScore(GameConst.SCORE_MAKURA);
+                    CharacterManager.GetInstance().playerSpUp(GameConst.ENEMY_MAKURA_SP);
                 }
             }
             return;

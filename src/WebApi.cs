@@ -171,7 +171,7 @@ public class WebApi : MonoBehaviour
 	//--------------------------------------
 	private void RankingGetter()
 	{
-		if (SaveLoad.MySystemData.saveDataVal[3] <= -1 ) {
+		if (SaveLoad.MySystemData.saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_ID] <= -1 ) {
 			StartCoroutine(FirstCreate());
 		}
 		else
@@ -189,11 +189,10 @@ public class WebApi : MonoBehaviour
 		url = "http://game-server.example/kaihatu/makuraWEB/Makura_getRanking.php";
 
 		//送るデータはidのみ
-		byte[] rawData = new byte[]{ };
 		WWWForm form = new WWWForm();
 		
 		form.AddField("id", SaveLoad.MySystemData.getID());
-		rawData = form.data;
+		byte[] rawData = form.data;
 
 		WWW www = new WWW(url, rawData, getPassHeader());
 		
@@ -235,12 +234,11 @@ public class WebApi : MonoBehaviour
 				index++;
 			}
 
-			SaveSystemData.RANKING[] ranking = new SaveSystemData.RANKING[30];
-			for (int i = 0; i < 30; i++) {
-				ranking[i] = new SaveSystemData.RANKING();
+			SaveSystemData.RANKING[] ranking = new SaveSystemData.RANKING[GameConst.MAX_TOP_RANKING];
+			for (int i = 0; i < GameConst.MAX_TOP_RANKING; i++) {
 				ranking[i] = rankDataInit();
 			}
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < GameConst.MAX_TOP_RANKING; i++) {
 				if (i >= rankingData.Count) {
 					break;
 				}
@@ -302,13 +300,12 @@ public class WebApi : MonoBehaviour
 				rankingData[i].rank = i - myrankIndex + SaveLoad.MySystemData.getRanking ();
 			}
 			
-			SaveSystemData.RANKING[] ranking = new SaveSystemData.RANKING[30];
+			SaveSystemData.RANKING[] ranking = new SaveSystemData.RANKING[GameConst.MAX_RANKING_MY];
 			
-			for (int i = 0; i < 30; i++) {
-				ranking[i] = new SaveSystemData.RANKING();
+			for (int i = 0; i < GameConst.MAX_RANKING_MY; i++) {
 				ranking[i] = rankDataInit();
 			}
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < GameConst.MAX_RANKING_MY; i++) {
 				if (i >= rankingData.Count) {
 					break;
 				}
@@ -376,7 +373,7 @@ public class WebApi : MonoBehaviour
 		byte[] rawData = new byte[2];
 		WWW www = new WWW(url, rawData, getPassHeader());
 		
-		SaveLoad.MySystemData.saveDataVal [9] = 0;
+		SaveLoad.MySystemData.saveDataVal [(int)SaveLoad.SAVE_KIND.KIND_SAVER_VAR] = 0;
 		yield return www;
 		
 		//処理がうまくいったかどうか確認
@@ -392,7 +389,7 @@ public class WebApi : MonoBehaviour
 			
 			string get_text = Encoding.GetEncoding("utf-8").GetString(www.bytes);	//エンコード誤り防止
 			Library.LogNumber("get_text "+get_text,3);
-			SaveLoad.MySystemData.saveDataVal [9] = int.Parse(get_text);
+			SaveLoad.MySystemData.saveDataVal [(int)SaveLoad.SAVE_KIND.KIND_SAVER_VAR] = int.Parse(get_text);
 			SaveLoad.SaveAll();
 		} catch (Exception ex) {
 			if (Library.DEBUG) {
@@ -411,9 +408,9 @@ public class WebApi : MonoBehaviour
 	{
 		var headers = new Dictionary<string, string>();
 
-		var authRoom =  System.Convert.ToBase64String(Encoding.ASCII.GetBytes("YOUR_BASIC_AUTH_USER:"+"YOUR_BASIC_AUTH_PASSWORD" ));
+		var credentials =  System.Convert.ToBase64String(Encoding.ASCII.GetBytes("YOUR_BASIC_AUTH_USER:"+"YOUR_BASIC_AUTH_PASSWORD" ));
 
-		headers["Authorization"] = "Basic " + authRoom;
+		headers["Authorization"] = "Basic " + credentials;
 
 		return headers;
 	}

@@ -84,8 +84,8 @@ public class number : MonoBehaviour
 			}
 
 			numbers[i].gameObject.SetActive(true);
-			int number = num % 10;
-			numbers[i].spriteName = NumberName + number;
+			int digit = num % 10;
+			numbers[i].spriteName = NumberName + digit;
 
 			if (num >= 10)
 			{
@@ -101,7 +101,7 @@ public class number : MonoBehaviour
 		//センター寄せ
 		if (center ==  true)
 		{
-			transform.localPosition = new Vector3((float)(nowCou * centerHaba), 0, 0);
+			transform.localPosition = new Vector3(nowCou * centerHaba, 0, 0);
 		}
 
 		return true;
