@@ -12,9 +12,9 @@ public class CutInStar : MonoBehaviour {
 	void Start () {
 		// Overrides the position CutInUI gives it, so every star starts near x -340 and y ±60.
 		transform.localPosition = new Vector3(Random.Range(-320,-360),Random.Range(60,-60));
-		float a =  Random.Range(0.8f,1.8f);
+		float scale =  Random.Range(0.8f,1.8f);
 
-		transform.localScale = new Vector3(a,a);
+		transform.localScale = new Vector3(scale,scale);
 
 		// Moves to x 1000 in about a second after a random delay of 0.12 to 1.64 s, so the stars
 		// come in staggered.

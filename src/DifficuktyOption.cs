@@ -83,8 +83,8 @@ public class DifficuktyOption : UIBase{
 		firstSettingButton.onClick.Add (new EventDelegate (
 			() => {
 			// Defaults: both volumes 70, cut-ins on.
-			SaveLoad.MySystemData.setse(70);
-			SaveLoad.MySystemData.setbgm(70);
+			SaveLoad.MySystemData.setse(GameConst.SE_FIRST);
+			SaveLoad.MySystemData.setbgm(GameConst.BGM_FIRST);
 			SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
 
 			SaveLoad.MySystemData.setCutIn(0);

@@ -12,14 +12,14 @@ public class EffectManager : MonoBehaviour
 	void Awake ()
 	{
 		Instance = this;
-		EffectData = new EffectMain[2, EffectConst.Effect_MAX_One];
+		EffectData = new EffectMain[(int)EffectConst.EFFECT_TYPE.Num, EffectConst.Effect_MAX_One];
 		
 		//エフェクトのカウント　タイプごとに見た
-		createIndex = new int[2];
+		createIndex = new int[(int)EffectConst.EFFECT_TYPE.Num];
 		
 		//0はなし扱いにする
-		for (int type = 1; type < 2; type++) {
-			EffectConst.EFFECT_TYPE effType = (EffectConst.EFFECT_TYPE)System.Enum.Parse (typeof(EffectConst.EFFECT_TYPE), ((int)type).ToString ());
+		for (int type = 1; type < (int)EffectConst.EFFECT_TYPE.Num; type++) {
+			EffectConst.EFFECT_TYPE effType = (EffectConst.EFFECT_TYPE)System.Enum.Parse (typeof(EffectConst.EFFECT_TYPE), type.ToString ());
 			string ImportPath = "Effect/" + effType.ToString ();
 			
 			GameObject defObj = (GameObject)Resources.Load (ImportPath);
@@ -50,10 +50,8 @@ public class EffectManager : MonoBehaviour
 	//エフェクトデータのクリエイトしたい
 	public EffectMain effectAdd (EffectConst.EFFECT_TYPE type)
 	{
-		int index = 0;
-		
 		int MAXNUMBER = EffectConst.EffectMax [(int)type];
-		index = createIndex [(int)type];
+		int index = createIndex [(int)type];
 		createIndex [(int)type]++;
 		if (createIndex [(int)type] >= MAXNUMBER) {
 			createIndex [(int)type] = 0;	

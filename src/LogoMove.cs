@@ -109,15 +109,12 @@ public class LogoMove : MonoBehaviour {
 		case 2:
 			//capMove And HosiDeluete
 
-			bool deluteOk = false;
-
 			foreach(UISprite obj in project_stars)
 			{
 				obj.alpha -= (Time.deltaTime * 2);
 				if(obj.alpha <= 0)
 				{
 					obj.alpha = 0;
-					deluteOk = true;
 				}
 			}
 

@@ -126,7 +126,7 @@ public class PlayerBase : CharaBase {
 				shotPowerDamage = 10;
 			}
 		}
-		ShotBase obj = (ShotBase)ShotManager.GetInstance().createShotBase(false, ShotPower, transform, shotPowerDamage);
+		ShotBase obj = ShotManager.GetInstance().createShotBase(false, ShotPower, transform, shotPowerDamage);
 		Vector3 point = transform.localPosition;
 		point.z = 10.0f;
 		// Spawn offset is read from the arrow at spawn time, so it must be read before initArrow

@@ -74,11 +74,11 @@ public struct SaveSystemData
 	/// <summary>
 	/// Stores the value only if it is strictly higher; returns whether it replaced the old one.
 	/// </summary>
-	public bool setHighScore(int rank)
+	public bool setHighScore(int score)
 	{
-        if (rank > saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE])
+        if (score > saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE])
 		{
-            saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE] = rank;
+            saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE] = score;
 			return true;
 		}
 		return false;
@@ -88,11 +88,11 @@ public struct SaveSystemData
 		return saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE_ENDLESS];
 	}
 
-	public bool setHighScoreEndless(int rank)
+	public bool setHighScoreEndless(int score)
 	{
-		if (rank > saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE_ENDLESS])
+		if (score > saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE_ENDLESS])
 		{
-			saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE_ENDLESS] = rank;
+			saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_HIGH_SCORE_ENDLESS] = score;
 			return true;
 		}
 		return false;
@@ -260,14 +260,14 @@ public struct SaveSystemData
 			return 0;
 		}
 
-		int seki = saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_MONEY_POINT];
+		int pointBefore = saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_MONEY_POINT];
 
 		saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_MONEY_POINT] += point;
 		if (saveDataVal[(int)SaveLoad.SAVE_KIND.KIND_MONEY_POINT] >= SaveLoad.getCharaRelease().ReleasePoint[getLv()])
 		{
 			// Example: with 80 held, threshold 100 and point 50, addVal is 20 and the stored
 			// points are clamped to 100.
-			int addVal = SaveLoad.getCharaRelease().ReleasePoint[getLv()] - seki;
+			int addVal = SaveLoad.getCharaRelease().ReleasePoint[getLv()] - pointBefore;
 
 			if (notLvUp)
 			{
@@ -537,27 +537,27 @@ public static class SaveLoad
 		MySystemData.varsion = SaveSystemData.NOW_VERSION;
 		MySystemData.name = string.Empty;
 		MySystemData.saveDataVal = new int[SaveSystemData.MAX_SAVE_VAL];
-		// Index 3 is KIND_ID, so -1 marks a player with no ID assigned.
-		MySystemData.saveDataVal[3] = -1;
+		// -1 marks a player with no ID assigned.
+		MySystemData.saveDataVal[(int)SAVE_KIND.KIND_ID] = -1;
 		MySystemData.msgVal = new string[SaveSystemData.MAX_SAVE_MSG_VAL];
-		MySystemData.msgVal[0] = Library.getRandomName();
+		MySystemData.msgVal[(int)SAVE_MSG_KIND.KIND_MSG_NAME] = Library.getRandomName();
 		MySystemData.saveDataValLong = new long[SaveSystemData.MAX_SAVE_VAL];
-		// Index 0 is the time-tick slot; -1 makes getItemGetTime report ready.
-		MySystemData.saveDataValLong[0] = -1;
-		MySystemData.saveDataValLong[1] = 0;
+		// -1 makes getItemGetTime report ready.
+		MySystemData.saveDataValLong[(int)SAVE_LONG_KIND.KIND_LONG_TIME_TICK] = -1;
+		MySystemData.saveDataValLong[(int)SAVE_LONG_KIND.KIND_LONG_ALL_SCORE] = 0;
 
-        MySystemData.Ranking_Top_Id = new long[30];
-        MySystemData.Ranking_Top_Name = new string[30];
-        MySystemData.Ranking_Top_HighScore = new int[30];
-        MySystemData.Ranking_Top_MaxKill = new int[30];
-        MySystemData.Ranking_Top_Chara = new int[30];
-        MySystemData.Ranking_Top_Rank = new int[30];
-        MySystemData.Ranking_My_Id = new long[30];
-        MySystemData.Ranking_My_Name = new string[30];
-        MySystemData.Ranking_My_HighScore = new int[30];
-        MySystemData.Ranking_My_MaxKill = new int[30];
-        MySystemData.Ranking_My_Chara = new int[30];
-        MySystemData.Ranking_My_Rank = new int[30];
+        MySystemData.Ranking_Top_Id = new long[GameConst.MAX_TOP_RANKING];
+        MySystemData.Ranking_Top_Name = new string[GameConst.MAX_TOP_RANKING];
+        MySystemData.Ranking_Top_HighScore = new int[GameConst.MAX_TOP_RANKING];
+        MySystemData.Ranking_Top_MaxKill = new int[GameConst.MAX_TOP_RANKING];
+        MySystemData.Ranking_Top_Chara = new int[GameConst.MAX_TOP_RANKING];
+        MySystemData.Ranking_Top_Rank = new int[GameConst.MAX_TOP_RANKING];
+        MySystemData.Ranking_My_Id = new long[GameConst.MAX_RANKING_MY];
+        MySystemData.Ranking_My_Name = new string[GameConst.MAX_RANKING_MY];
+        MySystemData.Ranking_My_HighScore = new int[GameConst.MAX_RANKING_MY];
+        MySystemData.Ranking_My_MaxKill = new int[GameConst.MAX_RANKING_MY];
+        MySystemData.Ranking_My_Chara = new int[GameConst.MAX_RANKING_MY];
+        MySystemData.Ranking_My_Rank = new int[GameConst.MAX_RANKING_MY];
 
         Library.LogNumber("_InitializeSaveData End ",3);
 		// Volumes are percentages, and 50 means half of each sound's base volume.
@@ -673,8 +673,7 @@ public static class SaveLoad
 		// Claiming grants 100 points without allowing a level-up, then stamps the current local
 		// time in ticks into the TimeType slot.
 		MySystemData.addPoint(100,true);
-		DateTime dtNow = System.DateTime.Now;
-		MySystemData.saveDataValLong[TimeType] = dtNow.Ticks;
+		MySystemData.saveDataValLong[TimeType] = System.DateTime.Now.Ticks;
 	}
 
 	/// <summary>
@@ -694,13 +693,12 @@ public static class SaveLoad
 			return true;
 		}else
 		{
-			DateTime initTime = new DateTime(2001, 1, 1);
-			DateTime startDate = System.DateTime.Now;
+			DateTime now = System.DateTime.Now;
 
-			long startTicks = startDate.Ticks - MySystemData.saveDataValLong[TimeType];
-			TimeSpan startSpan = new TimeSpan(startTicks);
+			long elapsedTicks = now.Ticks - MySystemData.saveDataValLong[TimeType];
+			TimeSpan elapsed = new TimeSpan(elapsedTicks);
 
-			if (startSpan.TotalHours >= 1)//１時間以上はOK
+			if (elapsed.TotalHours >= 1)//１時間以上はOK
 			{
 				return true;
 			}

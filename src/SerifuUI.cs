@@ -53,26 +53,26 @@ public class SerifuUI : UIBase
 		texObj.offMove ();
 
 		//ゲームの難易度を数値化
-		int IntType = 0;
+		int difficultyIndex = 0;
 		
 		if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.NORMAL)
 		{
-			IntType = 0;
+			difficultyIndex = 0;
 		}
 		else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.HARD)
 		{
-			IntType = 1;
+			difficultyIndex = 1;
 		}
 		else if (StageManager.GAME_DIFFICULTY == StageManager.DIFFICULTY_TYPE.VERY_HARD)
 		{
-			IntType = 2;
+			difficultyIndex = 2;
 		}
 		
 		//対戦相手を数値化
 		int NowEnemy = (int)CharacterManager.GetInstance().getNowEnemyAnime();
 		
 		//文章
-		serifuLabel.text = SaveLoad.getCharaRelease ().BattleSrifu [IntType, NowEnemy];
+		serifuLabel.text = SaveLoad.getCharaRelease ().BattleSrifu [difficultyIndex, NowEnemy];
 
 		nameLabel.text = CharaRelease.CharaName [NowEnemy];
 

@@ -118,8 +118,8 @@ public class SpGageMove : MonoBehaviour {
 		float power = sp_PowerNow;
 		
 		// Clamps power to 1, so any overflow is dropped.
-		if (sp_Power >= 1) {
-			sp_Power = 1;
+		if (sp_Power >= GameConst.maxSP) {
+			sp_Power = GameConst.maxSP;
 			scene = SP_SCENE.SPUP;
 			// Fresh flags for the per-pip flash sequence in upSpMove.
 			spMoveEnd = new bool[SP_Maru.Length];
@@ -228,8 +228,8 @@ public class SpGageMove : MonoBehaviour {
 		spTimer = 0;
 		sp_Power = 0;
 		int i = 0;
-		foreach (GameObject def in SP_Maru) {
-			def.transform.localScale = new Vector3 (0, 0, 1);
+		foreach (GameObject maru in SP_Maru) {
+			maru.transform.localScale = new Vector3 (0, 0, 1);
 			SP_Maru_SpriteLight[i].alpha = 0.5f;
 			SP_Maru_SpriteLight[i].transform.localScale = new Vector3 (0, 0, 0);
 			i++;

@@ -71,7 +71,7 @@ public class StageManager : MonoBehaviour
        }
     }
 
-    int firstPush = 0;
+    int pushCount = 0;
     // Use this for initialization
     void Start()
     {
@@ -88,14 +88,14 @@ public class StageManager : MonoBehaviour
 
         main = this;
 
-        SoundBgm BGM = FindObjectOfType<SoundBgm>() as SoundBgm;
+        SoundBgm BGM = FindObjectOfType<SoundBgm>();
         if (BGM == null)
         {
             SoundBgm BGMs = Instantiate(bgmObj) as SoundBgm;
             BGMs.playBgm(GameEnum.SOUND_TYPE_BGM.bgm);            
         }
 
-        SoundManager SE = FindObjectOfType<SoundManager>() as SoundManager;
+        SoundManager SE = FindObjectOfType<SoundManager>();
         if (SE == null)
         {
             Instantiate(seObj);
@@ -117,17 +117,17 @@ public class StageManager : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                firstPush++;
-                if (firstPush >= 5)
+                pushCount++;
+                if (pushCount >= 5)
                 {
-                    Library.timeScaleChange(1.0f + (firstPush * 0.3f));
+                    Library.timeScaleChange(1.0f + (pushCount * 0.3f));
                 }
             }
 
         }
         else
         {
-            firstPush = 0;
+            pushCount = 0;
         }
 
         switch (getScene())
@@ -230,7 +230,7 @@ public class StageManager : MonoBehaviour
     private void GameStart()
     {
         // Every fight starts with a 99-second clock.
-        StageTimer = 99;
+        StageTimer = GameConst.MAX_STAGE_TIMER;
 
         scene = STAGE_SCENE.GAME_SCENE;
         timer = 0;

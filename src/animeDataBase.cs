@@ -29,7 +29,7 @@ public class animeDataBase : MonoBehaviour
 	{
 		// Rows follow CharaAnimeName (7 characters) and columns allow up to 5 costume parts. Only
 		// column 0 is filled here, so the other columns keep the default None.
-		playerAnimeWearList = new animeBase.PartType[7,5];
+		playerAnimeWearList = new animeBase.PartType[(int)animeBase.CharaAnimeName.num,5];
 		playerAnimeWearList[(int)animeBase.CharaAnimeName.playerAnime,0] = animeBase.PartType.head_item3;//ゆめこ
 		playerAnimeWearList[(int)animeBase.CharaAnimeName.koharuAnime,0] = animeBase.PartType.mouth;//こはる
 		playerAnimeWearList[(int)animeBase.CharaAnimeName.minatoAnime,0] = animeBase.PartType.head_item;//みなと

@@ -65,8 +65,8 @@ public class numberTk : MonoBehaviour {
 			}
 
 			numbers[i].gameObject.SetActive(true);
-			int number = num % 10;
-			numbers[i].SetSprite(string.Empty+number);
+			int digit = num % 10;
+			numbers[i].SetSprite(string.Empty+digit);
 
 			if (num >= 10)
 			{
